@@ -1,0 +1,62 @@
+namespace 会员管理系统
+{
+    using CrystalDecisions.CrystalReports.Engine;
+    using CrystalDecisions.ReportSource;
+    using CrystalDecisions.Shared;
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Strongly typed wrapper over the embedded consumables detail report; the section accessors
+    /// and resource name must match the layout of the .rpt file.
+    /// </summary>
+    public class CrystalReport易耗品明细 : ReportClass
+    {
+        public CrystalReport易耗品明细()
+        {
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section1
+        {
+            // Sections are indexed by position, so this assumes the .rpt defines at least five
+            // sections; reordering them in the designer changes what each property returns.
+            get { return base.ReportDefinition.Sections[0]; }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section2
+        {
+            get { return base.ReportDefinition.Sections[1]; }
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section3
+        {
+            get { return base.ReportDefinition.Sections[2]; }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section4
+        {
+            get { return base.ReportDefinition.Sections[3]; }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section5
+        {
+            get { return base.ReportDefinition.Sections[4]; }
+        }
+
+        /// <summary>
+        /// The getter always returns this fixed name and the setter discards any value, so the
+        /// report cannot be pointed at another resource.
+        /// </summary>
+        public override string ResourceName
+        {
+            get { return "CrystalReport易耗品明细.rpt"; }
+            set
+            {
+            }
+        }
+    }
+}
