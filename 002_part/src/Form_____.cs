@@ -557,7 +557,7 @@ namespace 会员管理系统
 		private void Form储值卡取款_Load(object sender, System.EventArgs e)
 		{
 			string path=System.Windows.Forms.Application.StartupPath;
-			string dbfilepath=path+"\\meltalor_config.mdb";
+			string dbfilepath=path+"\\slhy_config.mdb";
 			string strconn1="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+dbfilepath;
 			// The config connection is created here but opened only when a receipt is printed.
 			conn1=new OleDbConnection(strconn1);

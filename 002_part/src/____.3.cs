@@ -96,7 +96,7 @@ namespace 会员管理系统
 				this.textBox3.Text=this.xfje.ToString("0.00");
 
 			string curDir=Application.StartupPath;
-			string mdbPath=curDir+"\\meltalor_config.mdb";
+			string mdbPath=curDir+"\\slhy_config.mdb";
 			string strCon="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+mdbPath;
 			this.conn1=new OleDbConnection(strCon);
 			conn1.Open();

@@ -1,0 +1,290 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+
+namespace 会员管理系统
+{
+	/// <summary>
+	/// Form主界面 主界面：登录后打开，菜单打开各模块，关闭时由Formclose决定退出方式。
+	/// </summary>
+	public class Form主界面 : System.Windows.Forms.Form
+	{
+		public string password;
+		public string ID;
+		public System.Data.SqlClient.SqlConnection conn;
+		public System.Data.SqlClient.SqlConnection connmaster;
+		public bool close=true;  //Formclose取消时置为false
+		private string gsmc="";  //公司名称
+		private int maxbj=0;  //超过库存上限的商品数
+		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem menu系统;
+		private System.Windows.Forms.MenuItem menu退出;
+		private System.Windows.Forms.MenuItem menu会员;
+		private System.Windows.Forms.MenuItem menu储值卡消费;
+		private System.Windows.Forms.MenuItem menu储值卡取款;
+		private System.Windows.Forms.MenuItem menu会员卡转帐;
+		private System.Windows.Forms.MenuItem menu生日提醒;
+		private System.Windows.Forms.MenuItem menu库存;
+		private System.Windows.Forms.MenuItem menu部门退还信息浏览;
+		private System.Windows.Forms.MenuItem menu资料;
+		private System.Windows.Forms.MenuItem menu员工信息;
+		private System.Windows.Forms.MenuItem menu客户档案;
+		private System.Windows.Forms.MenuItem menu数量商品信息;
+		private System.Windows.Forms.MenuItem menu统计;
+		private System.Windows.Forms.MenuItem menu费用支出;
+		private System.Windows.Forms.MenuItem menu维护;
+		private System.Windows.Forms.MenuItem menu数据删除;
+		private System.Windows.Forms.Label label1;
+
+		public Form主界面()
+		{
+			InitializeComponent();
+		}
+
+		#region Windows 窗体设计器生成的代码
+		private void InitializeComponent()
+		{
+			this.mainMenu1 = new System.Windows.Forms.MainMenu();
+			this.menu系统 = new System.Windows.Forms.MenuItem();
+			this.menu退出 = new System.Windows.Forms.MenuItem();
+			this.menu会员 = new System.Windows.Forms.MenuItem();
+			this.menu储值卡消费 = new System.Windows.Forms.MenuItem();
+			this.menu储值卡取款 = new System.Windows.Forms.MenuItem();
+			this.menu会员卡转帐 = new System.Windows.Forms.MenuItem();
+			this.menu生日提醒 = new System.Windows.Forms.MenuItem();
+			this.menu库存 = new System.Windows.Forms.MenuItem();
+			this.menu部门退还信息浏览 = new System.Windows.Forms.MenuItem();
+			this.menu资料 = new System.Windows.Forms.MenuItem();
+			this.menu员工信息 = new System.Windows.Forms.MenuItem();
+			this.menu客户档案 = new System.Windows.Forms.MenuItem();
+			this.menu数量商品信息 = new System.Windows.Forms.MenuItem();
+			this.menu统计 = new System.Windows.Forms.MenuItem();
+			this.menu费用支出 = new System.Windows.Forms.MenuItem();
+			this.menu维护 = new System.Windows.Forms.MenuItem();
+			this.menu数据删除 = new System.Windows.Forms.MenuItem();
+			this.label1 = new System.Windows.Forms.Label();
+			this.SuspendLayout();
+			// 
+			// mainMenu1
+			// 
+			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu系统, this.menu会员, this.menu库存, this.menu资料, this.menu统计, this.menu维护});
+			this.menu系统.Text = "系统(&S)";
+			this.menu系统.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu退出});
+			this.menu退出.Text = "退出(&X)";
+			this.menu退出.Click += new System.EventHandler(this.menu退出_Click);
+			this.menu会员.Text = "会员(&M)";
+			this.menu会员.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu储值卡消费, this.menu储值卡取款, this.menu会员卡转帐, this.menu生日提醒});
+			this.menu储值卡消费.Text = "储值卡消费";
+			this.menu储值卡消费.Click += new System.EventHandler(this.menu储值卡消费_Click);
+			this.menu储值卡取款.Text = "储值卡取款";
+			this.menu储值卡取款.Click += new System.EventHandler(this.menu储值卡取款_Click);
+			this.menu会员卡转帐.Text = "会员卡转帐";
+			this.menu会员卡转帐.Click += new System.EventHandler(this.menu会员卡转帐_Click);
+			this.menu生日提醒.Text = "生日提醒";
+			this.menu生日提醒.Click += new System.EventHandler(this.menu生日提醒_Click);
+			this.menu库存.Text = "库存(&K)";
+			this.menu库存.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu部门退还信息浏览});
+			this.menu部门退还信息浏览.Text = "部门退还信息浏览";
+			this.menu部门退还信息浏览.Click += new System.EventHandler(this.menu部门退还信息浏览_Click);
+			this.menu资料.Text = "资料(&D)";
+			this.menu资料.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu员工信息, this.menu客户档案, this.menu数量商品信息});
+			this.menu员工信息.Text = "员工信息";
+			this.menu员工信息.Click += new System.EventHandler(this.menu员工信息_Click);
+			this.menu客户档案.Text = "客户档案";
+			this.menu客户档案.Click += new System.EventHandler(this.menu客户档案_Click);
+			this.menu数量商品信息.Text = "数量商品信息";
+			this.menu数量商品信息.Click += new System.EventHandler(this.menu数量商品信息_Click);
+			this.menu统计.Text = "统计(&T)";
+			this.menu统计.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu费用支出});
+			this.menu费用支出.Text = "费用支出";
+			this.menu费用支出.Click += new System.EventHandler(this.menu费用支出_Click);
+			this.menu维护.Text = "维护(&W)";
+			this.menu维护.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu数据删除});
+			this.menu数据删除.Text = "数据删除";
+			this.menu数据删除.Click += new System.EventHandler(this.menu数据删除_Click);
+			// 
+			// label1
+			// 
+			this.label1.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(792, 20);
+			this.label1.TabIndex = 0;
+			// 
+			// Form主界面
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+			this.ClientSize = new System.Drawing.Size(792, 541);
+			this.Controls.Add(this.label1);
+			this.Menu = this.mainMenu1;
+			this.Name = "Form主界面";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "会员管理系统";
+			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+			this.Load += new System.EventHandler(this.Form主界面_Load);
+			this.Shown += new System.EventHandler(this.Form主界面_Shown);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form主界面_FormClosing);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		/// <summary>
+		/// 程序入口：从配置数据库取数据库名，建立连接后打开登录窗体。
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			string str=Application.StartupPath+"\\slhy_config.mdb";
+			OleDbConnection conn1=new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+str);
+			OleDbCommand odbc=conn1.CreateCommand();
+			odbc.CommandText="SELECT dataname FROM denglu";
+			conn1.Open();
+			string dataname=(string)odbc.ExecuteScalar();
+			conn1.Close();
+
+			Form用户登录 f=new Form用户登录();
+			f.conn=new SqlConnection("server=(local);database="+dataname+";Integrated Security=SSPI");
+			f.connmaster=new SqlConnection("server=(local);database=master;Integrated Security=SSPI");
+			Application.Run(f);
+		}
+
+		private void Form主界面_Load(object sender, System.EventArgs e)
+		{
+			//获得公司名称（与前台结帐相同：只有一条公司信息时读取）
+			SqlCommand cmdc2=conn.CreateCommand();
+			cmdc2.CommandText="SELECT COUNT(*) FROM 公司信息";
+			conn.Open();
+			int yjs=(int)cmdc2.ExecuteScalar();
+			if(yjs==1)
+			{
+				SqlCommand cmdb=conn.CreateCommand();
+				cmdb.CommandText="SELECT 公司名称 FROM 公司信息";
+				gsmc=(String)cmdb.ExecuteScalar();
+			}
+			//库存上限报警
+			SqlCommand cmdm=conn.CreateCommand();
+			cmdm.CommandText="SELECT COUNT(*) FROM 数量商品 WHERE 是否库存='是' and 数量>maxsh";
+			maxbj=(int)cmdm.ExecuteScalar();
+			conn.Close();
+			this.Text=gsmc+" 会员管理系统";
+			this.label1.Text="操作员："+ID;
+		}
+
+		private void Form主界面_Shown(object sender, System.EventArgs e)
+		{
+			//生日提醒
+			Form生日提醒 fsr=new Form生日提醒();
+			fsr.conn=conn;
+			fsr.ShowDialog(this);
+			if(maxbj>0)
+			{
+				Formmaxbj fm=new Formmaxbj();
+				fm.conn=conn;
+				fm.ShowDialog(this);
+			}
+		}
+
+		private void Form主界面_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			//程序退出或关机时不再询问
+			if(e.CloseReason==CloseReason.ApplicationExitCall||e.CloseReason==CloseReason.WindowsShutDown)
+				return;
+			close=true;
+			Formclose f=new Formclose();
+			f.conn=conn;
+			f.f1=this;
+			f.ShowDialog(this);
+			if(!close)
+				e.Cancel=true;
+		}
+
+		private void menu退出_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void menu储值卡消费_Click(object sender, System.EventArgs e)
+		{
+			Form储值卡消费 f=new Form储值卡消费();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu储值卡取款_Click(object sender, System.EventArgs e)
+		{
+			Form储值卡取款 f=new Form储值卡取款();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu会员卡转帐_Click(object sender, System.EventArgs e)
+		{
+			Form会员卡转帐 f=new Form会员卡转帐();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu生日提醒_Click(object sender, System.EventArgs e)
+		{
+			Form生日提醒 f=new Form生日提醒();
+			f.conn=conn;
+			f.ShowDialog(this);
+		}
+
+		private void menu部门退还信息浏览_Click(object sender, System.EventArgs e)
+		{
+			Form部门退还信息浏览 f=new Form部门退还信息浏览();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu员工信息_Click(object sender, System.EventArgs e)
+		{
+			Form员工信息 f=new Form员工信息();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu客户档案_Click(object sender, System.EventArgs e)
+		{
+			Form客户档案 f=new Form客户档案();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu数量商品信息_Click(object sender, System.EventArgs e)
+		{
+			Form数量商品信息 f=new Form数量商品信息();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu费用支出_Click(object sender, System.EventArgs e)
+		{
+			Form费用支出 f=new Form费用支出();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu数据删除_Click(object sender, System.EventArgs e)
+		{
+			Form数据删除 f=new Form数据删除();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+	}
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MySqlConnector;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace 会员管理系统.Tests
+{
+	/// <summary>
+	/// Runs the program from its Main on an STA thread and drives it: each step runs on the UI thread, on a timer tick,
+	/// and is retried until it returns true (so it also runs inside modal dialogs and message boxes).
+	/// </summary>
+	public static class App
+	{
+		const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+		public static readonly List<string> Messages = new List<string>();
+
+		public static void Run(params Func<bool>[] steps)
+		{
+			Exception failure = null;
+			bool done = false;
+			var t = new Thread(() =>
+			{
+				int i = 0, ticks = 0;
+				var timer = new System.Windows.Forms.Timer { Interval = 100 };
+				timer.Tick += (s, e) =>
+				{
+					if (++ticks > 600) { failure = new TimeoutException("step " + i + " never passed"); timer.Stop(); Application.Exit(); return; }
+					if (i >= steps.Length) return;
+					try { if (steps[i]()) i++; }
+					catch (Exception ex) { failure = ex; timer.Stop(); Application.Exit(); }
+				};
+				timer.Start();
+				try { typeof(Form主界面).GetMethod("Main", All).Invoke(null, null); }
+				catch (Exception ex) { failure = failure ?? ex; }
+				timer.Stop();
+				done = i >= steps.Length;
+				if (!done && failure == null) failure = new Exception("the program ended at step " + i);
+			});
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			t.Join();
+			if (failure != null) throw new Exception("UI run failed", failure);
+		}
+
+		/// <summary>The visible open form of that type, or null.</summary>
+		public static Form Open(string type)
+		{
+			return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == type && f.Visible);
+		}
+
+		/// <summary>Closes an open message box, noting its text; false when none is open.</summary>
+		public static bool CloseMessage()
+		{
+			var m = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+			if (m == null) return false;
+			Messages.Add((string)m.GetType().GetField("msgbox_text", All).GetValue(m));
+			m.Close();
+			return true;
+		}
+
+		public static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, All).GetValue(o);
+		}
+
+		public static void Set(object o, string field, object value)
+		{
+			o.GetType().GetField(field, All).SetValue(o, value);
+		}
+
+		public static void Click(object form, string button)
+		{
+			Get<Button>(form, button).PerformClick();
+		}
+
+		public static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, All).Invoke(o, args);
+		}
+
+		/// <summary>Logs in through the login form as the seeded operator.</summary>
+		public static Func<bool> LogIn(string password)
+		{
+			return () =>
+			{
+				var f = Open("Form用户登录");
+				if (f == null) return false;
+				Get<TextBox>(f, "txtPassword").Text = password;
+				Click(f, "myXPButton1");
+				return true;
+			};
+		}
+	}
+
+	/// <summary>Direct access to the stand-in's databases for setting up and checking rows.</summary>
+	public static class Db
+	{
+		public static string Cs(string db)
+		{
+			return "Server=127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("HY_DB_PORT") ?? "3307") + ";User ID=" +
+				(Environment.GetEnvironmentVariable("HY_DB_USER") ?? "hy") + ";Database=" + db + ";AllowUserVariables=true";
+		}
+
+		public static object Scalar(string sql, params object[] args)
+		{
+			return Exec(sql, true, "slhy", args);
+		}
+
+		public static void Run(string sql, params object[] args)
+		{
+			Exec(sql, false, "slhy", args);
+		}
+
+		public static object Exec(string sql, bool scalar, string db, object[] args)
+		{
+			using (var c = new MySqlConnection(Cs(db)))
+			{
+				c.Open();
+				var cmd = new MySqlCommand(sql, c);
+				for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+				return scalar ? cmd.ExecuteScalar() : cmd.ExecuteNonQuery();
+			}
+		}
+	}
+}
