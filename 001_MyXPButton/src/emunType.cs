@@ -3,7 +3,8 @@ namespace MyXPButton
     /// <summary>
     /// Holder class for the nested enums; its name stands as spelled. BtnShape counts on Rectangle
     /// being 0 so that a zero value means Rectangle. XPStyle pins Default at 0 and Blue at 1, so
-    /// OliveGreen is 2 and Silver is 3. Reordering members changes stored values.
+    /// OliveGreen is 2, Silver is 3, FadeBitton is 4 and Normal is 5. Reordering members changes
+    /// stored values.
     /// </summary>
     public class emunType
     {
@@ -52,7 +53,17 @@ namespace MyXPButton
             /// <summary>
             /// Silver style
             /// </summary>
-            Silver
+            Silver,
+
+            /// <summary>
+            /// Fading flat style (the name stands as spelled)
+            /// </summary>
+            FadeBitton,
+
+            /// <summary>
+            /// Normal system button style
+            /// </summary>
+            Normal
         }
 
         #endregion
