@@ -3,6 +3,7 @@
 # (Debian's mariadbd) on 127.0.0.1:${HY_DB_PORT:-3307} with its data in <repo>/.db, and on a new
 # data folder creates the user ${HY_DB_USER:-hy}, the databases slhy, slhy_config and master, and
 # loads 002_part/schema.sql + seed.sql (slhy) and 002_part/config.sql (slhy_config).
+# Also starts the printer stand-in (stubs/start-printer.sh).
 # Does nothing when a server already answers on that port. Returns once the server answers.
 set -e
 repo=$(cd "$(dirname "$0")/.." && pwd)
@@ -10,6 +11,9 @@ port=${HY_DB_PORT:-3307}
 user=${HY_DB_USER:-hy}
 db=$repo/.db
 me=$(id -un)
+
+# The printer stand-in (CUPS with a PDF queue) comes up with the database.
+"$repo/stubs/start-printer.sh"
 
 if mariadb-admin --no-defaults --protocol=tcp -h127.0.0.1 -P"$port" -u"$user" ping >/dev/null 2>&1; then
 	exit 0
