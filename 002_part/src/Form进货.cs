@@ -930,7 +930,7 @@ namespace 会员管理系统
 			this.txt单据编号.DataBindings.Clear();
 			this.txt单据编号.DataBindings.Add("Text", this.da, "进货.单据编号");
 			this.dateTimePicker1.DataBindings.Clear();
-			this.dateTimePicker1.DataBindings.Add("Text", this.da, "进货.进货日期");
+			this.dateTimePicker1.DataBindings.Add("Value", this.da, "进货.进货日期");    //Mono 的 DateTimePicker 设置 Text 时解析不了日期文本，所以绑定 Value
 			this.txt供货单位.DataBindings.Clear();
 			this.txt供货单位.DataBindings.Add("Text", this.da, "进货.供货单位");
 			this.txt合计金额.DataBindings.Clear();
