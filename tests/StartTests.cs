@@ -19,7 +19,7 @@ namespace 会员管理系统.Tests
 		{
 			return new Func<bool>[] {
 				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
-				() => { App.Open("Form主界面").Close(); return true; },
+				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
 				() => {
 					var f = App.Open("Formclose");
 					if (f == null) return false;
@@ -64,7 +64,7 @@ namespace 会员管理系统.Tests
 			var steps = new Func<bool>[] {
 				App.LogIn("123"),
 				() => { App.Open("Form生日提醒")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
-				() => { App.Open("Form主界面").Close(); return true; },
+				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
 				() => { var f = App.Open("Formclose"); if (f == null) return false; App.Click(f, "myXPButton2"); return true; },
 				() => stillOpen = App.Open("Formclose") == null && App.Open("Form主界面") != null,
 			}.Concat(MainThenExit(0).Skip(1)).ToArray();

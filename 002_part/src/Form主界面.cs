@@ -150,7 +150,29 @@ namespace 会员管理系统
 			Form用户登录 f=new Form用户登录();
 			f.conn=new SqlConnection("server=(local);database="+dataname+";Integrated Security=SSPI");
 			f.connmaster=new SqlConnection("server=(local);database=master;Integrated Security=SSPI");
+			f.FormClosing+=new FormClosingEventHandler(login_FormClosing);
 			Application.Run(f);
+		}
+
+		/// <summary>
+		/// Application.Exit（退出选项）：Mono会释放仍在模态循环中的窗体，这些循环不再结束；
+		/// 改为从最上层关闭窗体，各ShowDialog依次返回，主界面关闭后登录窗体随之关闭。
+		/// </summary>
+		private static void login_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if(e.CloseReason!=CloseReason.ApplicationExitCall)
+				return;
+			e.Cancel=true;
+			Form login=(Form)sender;
+			login.BeginInvoke(new MethodInvoker(delegate
+			{
+				for(int i=Application.OpenForms.Count-1;i>=0;i--)
+				{
+					Form o=Application.OpenForms[i];
+					if(o!=login&&!(o is Form主界面))
+						o.Close();
+				}
+			}));
 		}
 
 		private void Form主界面_Load(object sender, System.EventArgs e)

@@ -29,6 +29,7 @@ namespace 会员管理系统.Tests
 				var timer = new System.Windows.Forms.Timer { Interval = 100 };
 				timer.Tick += (s, e) =>
 				{
+					if (Environment.GetEnvironmentVariable("HY_TRACE") != null) Console.Error.WriteLine("tick " + ticks + " step " + i + " forms " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "+" : "-"))));
 					if (++ticks > 600) { failure = new TimeoutException("step " + i + " never passed"); timer.Stop(); Application.Exit(); return; }
 					if (i >= steps.Length) return;
 					try { if (steps[i]()) i++; }
@@ -73,9 +74,16 @@ namespace 会员管理系统.Tests
 			o.GetType().GetField(field, All).SetValue(o, value);
 		}
 
+		/// <summary>Clicks a button after the current tick, so a modal window it opens doesn't hold up the steps.</summary>
 		public static void Click(object form, string button)
 		{
-			Get<Button>(form, button).PerformClick();
+			var b = Get<Button>(form, button);
+			Post(b, b.PerformClick);
+		}
+
+		public static void Post(Control c, Action a)
+		{
+			c.BeginInvoke(a);
 		}
 
 		public static object Call(object o, string method, params object[] args)
