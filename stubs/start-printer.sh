@@ -4,6 +4,8 @@
 # printing user's ~/PDF (cups-pdf's "Out ${HOME}/PDF"). Starts cupsd if it is not running and adds
 # the queue if it is missing; safe to run again. Run as root (no systemd needed).
 set -e
+# lpstat answers in the caller's language; read it in English.
+export LC_ALL=C LANGUAGE=C
 
 if ! pgrep -x cupsd >/dev/null; then
 	cupsd
