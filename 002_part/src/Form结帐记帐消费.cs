@@ -1,0 +1,323 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+
+namespace 会员管理系统
+{
+	/// <summary>
+	/// On-account payment (记帐消费, 小键盘5 / checkBox6) for a customer whose 记帐权 is 有. The caller
+	/// has already checked the operator's 记帐 permission. Writes the customer into f1.jzkhbh and
+	/// f1.jzkhmc and the amount into f1.textBox6; btnend writes 客户明细 and 营业.客户编号. Only cash
+	/// gives change, so the amount may not exceed what is still unpaid.
+	/// </summary>
+	public class Form结帐记帐消费 : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.ComboBox comboBox1;
+		private System.Windows.Forms.TextBox txt应付金额;
+		private System.Windows.Forms.TextBox txt已付金额;
+		private System.Windows.Forms.TextBox txt付款金额;
+		private System.Windows.Forms.Button btnok;
+		private System.Windows.Forms.Button btncancel;
+		private System.Data.DataSet da;
+		public Form前台结帐 f1;
+		public SqlConnection conn;
+		public SqlDataAdapter adapter;
+		//各付款方式已输入的金额
+		public decimal xjfk;
+		public decimal czkfk;
+		public decimal jzxffk;
+		public decimal jlqdfk;
+		public decimal xjjfk;
+		public decimal xykfk;
+		public decimal qtfsfk;
+		public decimal yfje;//应付金额
+		private decimal yfkje=0;//已付金额
+		private bool bqd=false;//已确定付款
+		/// <summary>
+		/// 必需的设计器变量。
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		public Form结帐记帐消费()
+		{
+			//
+			// Windows 窗体设计器支持所必需的
+			//
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// 清理所有正在使用的资源。
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows 窗体设计器生成的代码
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.label1 = new System.Windows.Forms.Label();
+			this.label2 = new System.Windows.Forms.Label();
+			this.label3 = new System.Windows.Forms.Label();
+			this.label4 = new System.Windows.Forms.Label();
+			this.comboBox1 = new System.Windows.Forms.ComboBox();
+			this.txt应付金额 = new System.Windows.Forms.TextBox();
+			this.txt已付金额 = new System.Windows.Forms.TextBox();
+			this.txt付款金额 = new System.Windows.Forms.TextBox();
+			this.btnok = new System.Windows.Forms.Button();
+			this.btncancel = new System.Windows.Forms.Button();
+			this.da = new System.Data.DataSet();
+			((System.ComponentModel.ISupportInitialize)(this.da)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// label1
+			// 
+			this.label1.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.label1.Location = new System.Drawing.Point(16, 16);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(96, 23);
+			this.label1.TabIndex = 2;
+			this.label1.Text = "应付金额：";
+			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
+			// txt应付金额
+			// 
+			this.txt应付金额.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.txt应付金额.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.txt应付金额.Location = new System.Drawing.Point(116, 16);
+			this.txt应付金额.Name = "txt应付金额";
+			this.txt应付金额.ReadOnly = true;
+			this.txt应付金额.Size = new System.Drawing.Size(136, 23);
+			this.txt应付金额.TabIndex = 3;
+			this.txt应付金额.TabStop = false;
+			this.txt应付金额.Text = "";
+			this.txt应付金额.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// 
+			// label2
+			// 
+			this.label2.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.label2.Location = new System.Drawing.Point(16, 46);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(96, 23);
+			this.label2.TabIndex = 4;
+			this.label2.Text = "已付金额：";
+			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
+			// txt已付金额
+			// 
+			this.txt已付金额.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.txt已付金额.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.txt已付金额.Location = new System.Drawing.Point(116, 46);
+			this.txt已付金额.Name = "txt已付金额";
+			this.txt已付金额.ReadOnly = true;
+			this.txt已付金额.Size = new System.Drawing.Size(136, 23);
+			this.txt已付金额.TabIndex = 5;
+			this.txt已付金额.TabStop = false;
+			this.txt已付金额.Text = "";
+			this.txt已付金额.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// 
+			// label4
+			// 
+			this.label4.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.label4.Location = new System.Drawing.Point(16, 76);
+			this.label4.Name = "label4";
+			this.label4.Size = new System.Drawing.Size(96, 23);
+			this.label4.TabIndex = 7;
+			this.label4.Text = "记帐客户：";
+			this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
+			// comboBox1
+			// 
+			this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox1.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.comboBox1.Location = new System.Drawing.Point(116, 76);
+			this.comboBox1.Name = "comboBox1";
+			this.comboBox1.Size = new System.Drawing.Size(136, 22);
+			this.comboBox1.TabIndex = 0;
+			// 
+			// label3
+			// 
+			this.label3.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.label3.Location = new System.Drawing.Point(16, 106);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(96, 23);
+			this.label3.TabIndex = 6;
+			this.label3.Text = "记帐金额：";
+			this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
+			// txt付款金额
+			// 
+			this.txt付款金额.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.txt付款金额.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
+			this.txt付款金额.Location = new System.Drawing.Point(116, 106);
+			this.txt付款金额.Name = "txt付款金额";
+			this.txt付款金额.Size = new System.Drawing.Size(136, 23);
+			this.txt付款金额.TabIndex = 1;
+			this.txt付款金额.Text = "";
+			this.txt付款金额.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			// 
+			// btnok
+			// 
+			this.btnok.Location = new System.Drawing.Point(56, 144);
+			this.btnok.Name = "btnok";
+			this.btnok.Size = new System.Drawing.Size(72, 26);
+			this.btnok.TabIndex = 2;
+			this.btnok.Text = "确定";
+			this.btnok.Click += new System.EventHandler(this.btnok_Click);
+			// 
+			// btncancel
+			// 
+			this.btncancel.Location = new System.Drawing.Point(152, 144);
+			this.btncancel.Name = "btncancel";
+			this.btncancel.Size = new System.Drawing.Size(72, 26);
+			this.btncancel.TabIndex = 8;
+			this.btncancel.Text = "取消";
+			this.btncancel.Click += new System.EventHandler(this.btncancel_Click);
+			// 
+			// da
+			// 
+			this.da.DataSetName = "NewDataSet";
+			this.da.Locale = new System.Globalization.CultureInfo("zh-CN");
+			// 
+			// Form结帐记帐消费
+			// 
+			this.AcceptButton = this.btnok;
+			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+			this.CancelButton = this.btncancel;
+			this.ClientSize = new System.Drawing.Size(280, 184);
+			this.Controls.Add(this.btncancel);
+			this.Controls.Add(this.btnok);
+			this.Controls.Add(this.comboBox1);
+			this.Controls.Add(this.txt付款金额);
+			this.Controls.Add(this.txt已付金额);
+			this.Controls.Add(this.txt应付金额);
+			this.Controls.Add(this.label4);
+			this.Controls.Add(this.label3);
+			this.Controls.Add(this.label2);
+			this.Controls.Add(this.label1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "Form结帐记帐消费";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "记帐消费";
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.Form结帐记帐消费_Closing);
+			this.Load += new System.EventHandler(this.Form结帐记帐消费_Load);
+			((System.ComponentModel.ISupportInitialize)(this.da)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		private void Form结帐记帐消费_Load(object sender, System.EventArgs e)
+		{
+			yfkje=xjfk+czkfk+jzxffk+jlqdfk+xjjfk+xykfk+qtfsfk;
+			this.txt应付金额.Text=yfje.ToString("0.00");
+			this.txt已付金额.Text=yfkje.ToString("0.00");
+			//默认付清未付部分
+			this.txt付款金额.Text=(yfje-yfkje).ToString("0.00");
+
+			//有记帐权的客户
+			adapter=new SqlDataAdapter("SELECT 客户编号,客户名称 FROM 客户 WHERE 记帐权='有' ORDER BY 客户编号",conn);
+			conn.Open();
+			da.Clear();
+			adapter.Fill(da,"客户");
+			conn.Close();
+			foreach(System.Data.DataRow dr in da.Tables["客户"].Rows)
+				this.comboBox1.Items.Add(dr["客户编号"].ToString()+"  "+dr["客户名称"].ToString());
+			if(this.comboBox1.Items.Count>0)
+				this.comboBox1.SelectedIndex=0;
+		}
+
+		private void btnok_Click(object sender, System.EventArgs e)
+		{
+			if(this.comboBox1.SelectedIndex<0)
+			{
+				MessageBox.Show("请选择记帐客户！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				this.comboBox1.Focus();
+				return;
+			}
+			decimal fkje=0;
+			try
+			{
+				fkje=Math.Round(Convert.ToDecimal(this.txt付款金额.Text),2);
+			}
+			catch
+			{
+				MessageBox.Show("请输入合法的付款金额格式！","警告",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				this.txt付款金额.Focus();
+				this.txt付款金额.SelectAll();
+				return;
+			}
+			if(fkje<=0)
+			{
+				MessageBox.Show("付款金额不能等于或小于0！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				this.txt付款金额.Focus();
+				this.txt付款金额.SelectAll();
+				return;
+			}
+			else if(fkje>yfje-yfkje)
+			{
+				MessageBox.Show("付款金额不能超过未付金额！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				this.txt付款金额.Focus();
+				this.txt付款金额.SelectAll();
+				return;
+			}
+			//写回结帐窗口：记帐客户、付款金额和找零
+			System.Data.DataRow kh=da.Tables["客户"].Rows[this.comboBox1.SelectedIndex];
+			f1.jzkhbh=kh["客户编号"].ToString();
+			f1.jzkhmc=kh["客户名称"].ToString();
+			f1.textBox6.Text=fkje.ToString("0.00");
+			decimal zl=yfkje+fkje-yfje;
+			if(zl>0)
+				f1.textBox11.Text=zl.ToString("0.00");
+			else
+				f1.textBox11.Text="0.00";
+			bqd=true;
+			this.Close();
+		}
+
+		private void btncancel_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		/// <summary>
+		/// Closed without paying: untick the method and, when no other payment is left, reopen
+		/// discount, member price and rounding, as the uncheck branch of the checkout does.
+		/// </summary>
+		private void Form结帐记帐消费_Closing(object sender, CancelEventArgs e)
+		{
+			if(!bqd)
+			{
+				f1.checkBox6.Checked=false;
+				if(f1.checkBox4.Checked==false&&f1.checkBox5.Checked==false&&f1.checkBox7.Checked==false
+					&&f1.checkBox8.Checked==false&&f1.checkBox9.Checked==false&&f1.checkBox10.Checked==false)
+				{
+					f1.shezhi=true;
+					f1.checkBox1.Enabled=true;
+					f1.checkBox2.Enabled=true;
+					f1.checkBox3.Enabled=true;
+				}
+			}
+		}
+	}
+}
