@@ -22,6 +22,8 @@ namespace 会员管理系统
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menu系统;
 		private System.Windows.Forms.MenuItem menu退出;
+		private System.Windows.Forms.MenuItem menu前台;
+		private System.Windows.Forms.MenuItem menu前台营业;
 		private System.Windows.Forms.MenuItem menu会员;
 		private System.Windows.Forms.MenuItem menu储值卡消费;
 		private System.Windows.Forms.MenuItem menu储值卡取款;
@@ -50,6 +52,8 @@ namespace 会员管理系统
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menu系统 = new System.Windows.Forms.MenuItem();
 			this.menu退出 = new System.Windows.Forms.MenuItem();
+			this.menu前台 = new System.Windows.Forms.MenuItem();
+			this.menu前台营业 = new System.Windows.Forms.MenuItem();
 			this.menu会员 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡消费 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡取款 = new System.Windows.Forms.MenuItem();
@@ -71,11 +75,15 @@ namespace 会员管理系统
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-				this.menu系统, this.menu会员, this.menu库存, this.menu资料, this.menu统计, this.menu维护});
+				this.menu系统, this.menu前台, this.menu会员, this.menu库存, this.menu资料, this.menu统计, this.menu维护});
 			this.menu系统.Text = "系统(&S)";
 			this.menu系统.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu退出});
 			this.menu退出.Text = "退出(&X)";
 			this.menu退出.Click += new System.EventHandler(this.menu退出_Click);
+			this.menu前台.Text = "前台(&F)";
+			this.menu前台.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu前台营业});
+			this.menu前台营业.Text = "前台营业";
+			this.menu前台营业.Click += new System.EventHandler(this.menu前台营业_Click);
 			this.menu会员.Text = "会员(&M)";
 			this.menu会员.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menu储值卡消费, this.menu储值卡取款, this.menu会员卡转帐, this.menu生日提醒});
@@ -206,6 +214,15 @@ namespace 会员管理系统
 		private void menu退出_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void menu前台营业_Click(object sender, System.EventArgs e)
+		{
+			Form前台营业 f=new Form前台营业();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
 		}
 
 		private void menu储值卡消费_Click(object sender, System.EventArgs e)
