@@ -24,6 +24,7 @@ namespace 会员管理系统
 		private System.Windows.Forms.MenuItem menu退出;
 		private System.Windows.Forms.MenuItem menu前台;
 		private System.Windows.Forms.MenuItem menu前台营业;
+		private System.Windows.Forms.MenuItem menu预约;
 		private System.Windows.Forms.MenuItem menu会员;
 		private System.Windows.Forms.MenuItem menu储值卡消费;
 		private System.Windows.Forms.MenuItem menu储值卡取款;
@@ -54,6 +55,7 @@ namespace 会员管理系统
 			this.menu退出 = new System.Windows.Forms.MenuItem();
 			this.menu前台 = new System.Windows.Forms.MenuItem();
 			this.menu前台营业 = new System.Windows.Forms.MenuItem();
+			this.menu预约 = new System.Windows.Forms.MenuItem();
 			this.menu会员 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡消费 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡取款 = new System.Windows.Forms.MenuItem();
@@ -81,9 +83,11 @@ namespace 会员管理系统
 			this.menu退出.Text = "退出(&X)";
 			this.menu退出.Click += new System.EventHandler(this.menu退出_Click);
 			this.menu前台.Text = "前台(&F)";
-			this.menu前台.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu前台营业});
+			this.menu前台.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu前台营业, this.menu预约});
 			this.menu前台营业.Text = "前台营业";
 			this.menu前台营业.Click += new System.EventHandler(this.menu前台营业_Click);
+			this.menu预约.Text = "美容美发师预约";
+			this.menu预约.Click += new System.EventHandler(this.menu预约_Click);
 			this.menu会员.Text = "会员(&M)";
 			this.menu会员.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menu储值卡消费, this.menu储值卡取款, this.menu会员卡转帐, this.menu生日提醒});
@@ -222,6 +226,14 @@ namespace 会员管理系统
 			f.conn=conn;
 			f.ID=ID;
 			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu预约_Click(object sender, System.EventArgs e)
+		{
+			Form预约 f=new Form预约();
+			f.conn=conn;
+			f.ID=ID;
 			f.ShowDialog(this);
 		}
 
