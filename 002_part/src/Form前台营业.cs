@@ -165,17 +165,17 @@ namespace 会员管理系统
 			// columnHeader1
 			// 
 			this.columnHeader1.Text = "前台编号";
-			this.columnHeader1.Width = 70;
+			this.columnHeader1.Width = 60;
 			// 
 			// columnHeader2
 			// 
 			this.columnHeader2.Text = "前台名称";
-			this.columnHeader2.Width = 95;
+			this.columnHeader2.Width = 85;
 			// 
 			// columnHeader3
 			// 
 			this.columnHeader3.Text = "状态";
-			this.columnHeader3.Width = 60;
+			this.columnHeader3.Width = 55;
 			// 
 			// groupBox2
 			// 
@@ -258,12 +258,12 @@ namespace 会员管理系统
 			// columnHeader4
 			// 
 			this.columnHeader4.Text = "商品编号";
-			this.columnHeader4.Width = 65;
+			this.columnHeader4.Width = 60;
 			// 
 			// columnHeader5
 			// 
 			this.columnHeader5.Text = "商品名称";
-			this.columnHeader5.Width = 110;
+			this.columnHeader5.Width = 100;
 			// 
 			// columnHeader6
 			// 
@@ -273,27 +273,27 @@ namespace 会员管理系统
 			// columnHeader7
 			// 
 			this.columnHeader7.Text = "单价";
-			this.columnHeader7.Width = 55;
+			this.columnHeader7.Width = 50;
 			// 
 			// columnHeader8
 			// 
 			this.columnHeader8.Text = "数量";
-			this.columnHeader8.Width = 45;
+			this.columnHeader8.Width = 40;
 			// 
 			// columnHeader9
 			// 
 			this.columnHeader9.Text = "小计";
-			this.columnHeader9.Width = 60;
+			this.columnHeader9.Width = 55;
 			// 
 			// columnHeader10
 			// 
 			this.columnHeader10.Text = "技师";
-			this.columnHeader10.Width = 45;
+			this.columnHeader10.Width = 40;
 			// 
 			// columnHeader11
 			// 
 			this.columnHeader11.Text = "操作人";
-			this.columnHeader11.Width = 60;
+			this.columnHeader11.Width = 55;
 			// 
 			// columnHeader12
 			// 
