@@ -18,6 +18,8 @@ namespace 会员管理系统.Tests
 	{
 		const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 		public static readonly List<string> Messages = new List<string>();
+		// Mono 6.8 crashes finalizing a closed dialog whose owner is set; keep every form seen alive for the run.
+		static readonly HashSet<Form> seen = new HashSet<Form>();
 
 		public static void Run(params Func<bool>[] steps)
 		{
@@ -31,6 +33,7 @@ namespace 会员管理系统.Tests
 				{
 					if (Environment.GetEnvironmentVariable("HY_TRACE") != null) Console.Error.WriteLine("tick " + ticks + " step " + i + " forms " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "+" : "-"))));
 					if (++ticks > 600) { failure = new TimeoutException("step " + i + " never passed"); timer.Stop(); Application.Exit(); return; }
+					foreach (Form f in Application.OpenForms) seen.Add(f);
 					if (i >= steps.Length) return;
 					try { if (steps[i]()) i++; }
 					catch (Exception ex) { failure = ex; timer.Stop(); Application.Exit(); }
