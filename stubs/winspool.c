@@ -55,12 +55,17 @@ int64_t StartPagePrinter(void *hPrinter)
 	return 1;
 }
 
+/* The callers pass the text's string.Length as buf, and Mono hands the text over as UTF-8 (up to
+ * its first NUL): the first buf characters are written. */
 int64_t WritePrinter(void *hPrinter, const char *data, int buf, int *pcWritten)
 {
 	Printer *printer = hPrinter;
+	int n = 0;
 
-	*pcWritten = (int)fwrite(data, 1, buf, printer->file);
-	return *pcWritten == buf;
+	for (int c = 0; c < buf && data[n] != '\0'; c++)
+		do n++; while ((data[n] & 0xC0) == 0x80);
+	*pcWritten = (int)fwrite(data, 1, n, printer->file);
+	return *pcWritten == n;
 }
 
 int64_t EndPagePrinter(void *hPrinter)

@@ -351,9 +351,9 @@ namespace 会员管理系统
 			DataTable tb = da.Tables["历史营业"];
 			decimal total = new decimal(0);
 
-			foreach ( DataRow dr in tb.Rows )
+			foreach ( DataRow dr in tb.DefaultView.ToTable(true,"单号","应付金额").Rows )
 			{
-				// Sums every matched row. A DBNull amount makes Convert.ToDecimal throw.
+				// Each line carries its bill's 应付金额, so each bill counts once. A DBNull amount makes Convert.ToDecimal throw.
 				total = total + Convert.ToDecimal(dr["应付金额"]);
 			}
 
@@ -488,7 +488,7 @@ namespace 会员管理系统
 						前台编号=dr["前台编号"].ToString();
 						卡类型=dr["卡类型"].ToString();
 						总金额=Convert.ToDecimal(dr["应付金额"]).ToString("0.00");
-						消费金额=Convert.ToDecimal(dr["消费金额"]).ToString("0.00");
+						消费金额=Convert.ToDecimal(tf.Compute("SUM(消费金额)","")).ToString("0.00");	// 消费金额 is per line: the bill's is their sum
 						抹零金额=Convert.ToDecimal(dr["抹零金额"]).ToString("0.00");
 						现金收款=Convert.ToDecimal(dr["现金收款"]).ToString("0.00");
 						卡收款=Convert.ToDecimal(dr["卡收款"]).ToString("0.00");
@@ -783,7 +783,8 @@ namespace 会员管理系统
 					BB1.qtfsfk=其它方式;
 					BB1.xszk=折扣;
 					BB1.mlje=抹零金额;
-					BB1.yjhj=this.textBox1.Text;
+					BB1.yjhj=消费金额;
+					BB1.zlje=zl.ToString("0.00");
 					BB1.yfje=总金额;
 					BB1.hyxf=会员;
 					BB1.dhhm=联系电话;

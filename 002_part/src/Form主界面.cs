@@ -26,6 +26,7 @@ namespace 会员管理系统
 		private System.Windows.Forms.MenuItem menu前台营业;
 		private System.Windows.Forms.MenuItem menu预订;
 		private System.Windows.Forms.MenuItem menu预约;
+		private System.Windows.Forms.MenuItem menu历史结帐单据;
 		private System.Windows.Forms.MenuItem menu会员;
 		private System.Windows.Forms.MenuItem menu储值卡消费;
 		private System.Windows.Forms.MenuItem menu储值卡取款;
@@ -58,6 +59,7 @@ namespace 会员管理系统
 			this.menu前台营业 = new System.Windows.Forms.MenuItem();
 			this.menu预订 = new System.Windows.Forms.MenuItem();
 			this.menu预约 = new System.Windows.Forms.MenuItem();
+			this.menu历史结帐单据 = new System.Windows.Forms.MenuItem();
 			this.menu会员 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡消费 = new System.Windows.Forms.MenuItem();
 			this.menu储值卡取款 = new System.Windows.Forms.MenuItem();
@@ -85,13 +87,15 @@ namespace 会员管理系统
 			this.menu退出.Text = "退出(&X)";
 			this.menu退出.Click += new System.EventHandler(this.menu退出_Click);
 			this.menu前台.Text = "前台(&F)";
-			this.menu前台.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu前台营业, this.menu预订, this.menu预约});
+			this.menu前台.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu前台营业, this.menu预订, this.menu预约, this.menu历史结帐单据});
 			this.menu前台营业.Text = "前台营业";
 			this.menu前台营业.Click += new System.EventHandler(this.menu前台营业_Click);
 			this.menu预订.Text = "前台预订";
 			this.menu预订.Click += new System.EventHandler(this.menu预订_Click);
 			this.menu预约.Text = "美容美发师预约";
 			this.menu预约.Click += new System.EventHandler(this.menu预约_Click);
+			this.menu历史结帐单据.Text = "历史结帐单据";
+			this.menu历史结帐单据.Click += new System.EventHandler(this.menu历史结帐单据_Click);
 			this.menu会员.Text = "会员(&M)";
 			this.menu会员.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menu储值卡消费, this.menu储值卡取款, this.menu会员卡转帐, this.menu生日提醒});
@@ -268,6 +272,16 @@ namespace 会员管理系统
 			Form预约 f=new Form预约();
 			f.conn=conn;
 			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu历史结帐单据_Click(object sender, System.EventArgs e)
+		{
+			Form历史结帐单据 f=new Form历史结帐单据();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.conn1=new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+Application.StartupPath+"\\slhy_config.mdb");
 			f.ShowDialog(this);
 		}
 
