@@ -72,8 +72,11 @@ namespace 会员管理系统
                 this.conn.Close();
                 // Refills using the filter values left in the select command by the last query, so
                 // the settled row shows its new status.
+                this.dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
+                this.dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 this.da.Clear();
                 this.adapter.Fill(this.da, "客户明细");
+                this.dataGrid1.DataSource = this.da.Tables["客户明细"];
                 // Marks the shown slip as settled so a second click is stopped by the check above
                 // without reselecting.
                 this.textBox4.Text = "是";
@@ -123,6 +126,7 @@ namespace 会员管理系统
                     this.adapter.SelectCommand.Parameters[1].Value = this.dateTimePicker1.Value.Date;
                     this.adapter.SelectCommand.Parameters[2].Value = this.dateTimePicker2.Value.Date;
                 }
+                this.dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 this.da.Clear();
                 this.adapter.Fill(this.da, "客户明细");
                 this.dataGrid1.DataSource = this.da.Tables["客户明细"];

@@ -456,6 +456,7 @@ namespace 会员管理系统
 				// current culture, so they round-trip only under the same culture.
 				str1 = dateTimePicker1.Value.ToShortDateString()+" "+comboBox2.Text+":00:00";
 				str2 = dateTimePicker2.Value.ToShortDateString()+" "+comboBox3.Text+":59:59";
+				dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 				if (this.radioButton1.Checked)
 				{
 					dataGrid1.TableStyles.Clear();

@@ -317,6 +317,7 @@ namespace 会员管理系统
 		        adapter.SelectCommand.Parameters[1].Value=this.dateTimePicker2.Value.Date;
                 // Clearing first stops a repeated query from merging its rows into the previous
                 // result.
+                dataGrid1.DataSource=null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 da.Clear();
 		        adapter.Fill(da,"营业退单");
                 DataTable dtb=da.Tables["营业退单"];

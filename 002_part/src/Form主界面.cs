@@ -39,6 +39,10 @@ namespace 会员管理系统
 		private System.Windows.Forms.MenuItem menu数量商品信息;
 		private System.Windows.Forms.MenuItem menu统计;
 		private System.Windows.Forms.MenuItem menu费用支出;
+		private System.Windows.Forms.MenuItem menu营业情况统计;
+		private System.Windows.Forms.MenuItem menu提成情况统计;
+		private System.Windows.Forms.MenuItem menu退单情况统计;
+		private System.Windows.Forms.MenuItem menu客户记帐管理;
 		private System.Windows.Forms.MenuItem menu维护;
 		private System.Windows.Forms.MenuItem menu数据删除;
 		private System.Windows.Forms.Label label1;
@@ -71,6 +75,10 @@ namespace 会员管理系统
 			this.menu数量商品信息 = new System.Windows.Forms.MenuItem();
 			this.menu统计 = new System.Windows.Forms.MenuItem();
 			this.menu费用支出 = new System.Windows.Forms.MenuItem();
+			this.menu营业情况统计 = new System.Windows.Forms.MenuItem();
+			this.menu提成情况统计 = new System.Windows.Forms.MenuItem();
+			this.menu退单情况统计 = new System.Windows.Forms.MenuItem();
+			this.menu客户记帐管理 = new System.Windows.Forms.MenuItem();
 			this.menu维护 = new System.Windows.Forms.MenuItem();
 			this.menu数据删除 = new System.Windows.Forms.MenuItem();
 			this.label1 = new System.Windows.Forms.Label();
@@ -117,9 +125,18 @@ namespace 会员管理系统
 			this.menu数量商品信息.Text = "数量商品信息";
 			this.menu数量商品信息.Click += new System.EventHandler(this.menu数量商品信息_Click);
 			this.menu统计.Text = "统计(&T)";
-			this.menu统计.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu费用支出});
+			this.menu统计.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu费用支出, this.menu营业情况统计, this.menu提成情况统计, this.menu退单情况统计, this.menu客户记帐管理});
 			this.menu费用支出.Text = "费用支出";
 			this.menu费用支出.Click += new System.EventHandler(this.menu费用支出_Click);
+			this.menu营业情况统计.Text = "营业情况统计";
+			this.menu营业情况统计.Click += new System.EventHandler(this.menu营业情况统计_Click);
+			this.menu提成情况统计.Text = "提成情况统计";
+			this.menu提成情况统计.Click += new System.EventHandler(this.menu提成情况统计_Click);
+			this.menu退单情况统计.Text = "退单情况统计";
+			this.menu退单情况统计.Click += new System.EventHandler(this.menu退单情况统计_Click);
+			this.menu客户记帐管理.Text = "客户记帐管理";
+			this.menu客户记帐管理.Click += new System.EventHandler(this.menu客户记帐管理_Click);
 			this.menu维护.Text = "维护(&W)";
 			this.menu维护.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu数据删除});
 			this.menu数据删除.Text = "数据删除";
@@ -339,6 +356,42 @@ namespace 会员管理系统
 			Form费用支出 f=new Form费用支出();
 			f.conn=conn;
 			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu营业情况统计_Click(object sender, System.EventArgs e)
+		{
+			Form营业情况统计 f=new Form营业情况统计();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu提成情况统计_Click(object sender, System.EventArgs e)
+		{
+			Form提成情况统计 f=new Form提成情况统计();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu退单情况统计_Click(object sender, System.EventArgs e)
+		{
+			Form退单情况统计 f=new Form退单情况统计();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu客户记帐管理_Click(object sender, System.EventArgs e)
+		{
+			Form客户记帐管理 f=new Form客户记帐管理();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
 			f.ShowDialog(this);
 		}
 

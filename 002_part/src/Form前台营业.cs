@@ -560,7 +560,8 @@ namespace 会员管理系统
 			cmd.Parameters.Add(new SqlParameter("@退单时间",SqlDbType.DateTime,8,"退单时间"));
 			cmd.Parameters.Add(new SqlParameter("@操作人",SqlDbType.VarChar,20,"操作人"));
 			cmd.Parameters.Add(new SqlParameter("@id",SqlDbType.Int,4,"id"));
-			cmd.Parameters[0].Value=System.DateTime.Now;
+			// Only the date, as Form退单情况统计 counts a day's refunds from its midnight to the last day's midnight.
+			cmd.Parameters[0].Value=System.DateTime.Now.Date;
 			cmd.Parameters[1].Value=ID??"";
 			cmd.Parameters[2].Value=id;
 

@@ -376,9 +376,9 @@ namespace 会员管理系统
 
 		private void btnfind_Click(object sender, System.EventArgs e)
 		{
-			// The pickers are compared with their time of day included, before the range is
-			// widened to whole days below.
-			int fd=System.DateTime.Compare(this.dateTimePicker1.Value,this.dateTimePicker2.Value);//启始日期比终至日期小
+			// Only the dates are compared: each picker keeps the time it was created at, and
+			// dateTimePicker2 is created first, so equal dates could otherwise be refused.
+			int fd=System.DateTime.Compare(this.dateTimePicker1.Value.Date,this.dateTimePicker2.Value.Date);//启始日期比终至日期小
 			if(fd>0)
 			{
 				System.Windows.Forms.MessageBox.Show("启始日期不得大于截止日期！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -411,6 +411,7 @@ namespace 会员管理系统
 				adapter.SelectCommand.Parameters[1].Value=Convert.ToDateTime(dt1);
 				adapter.SelectCommand.Parameters[2].Value=Convert.ToDateTime(dt2);
 			}
+			this.dataGrid1.DataSource=null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 			da.Clear();
 			adapter.Fill(da,"历史营业");
 			this.dataGrid1.DataSource=this.da.Tables["历史营业"];			
