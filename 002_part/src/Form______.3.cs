@@ -73,7 +73,6 @@ namespace 会员管理系统
                 // Refills using the filter values left in the select command by the last query, so
                 // the settled row shows its new status.
                 this.dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
-                this.dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 this.da.Clear();
                 this.adapter.Fill(this.da, "客户明细");
                 this.dataGrid1.DataSource = this.da.Tables["客户明细"];
