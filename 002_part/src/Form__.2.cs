@@ -1052,7 +1052,7 @@ namespace 会员管理系统
             this.txt单据编号.DataBindings.Clear();
             this.txt单据编号.DataBindings.Add("Text", this.da, "退货.单据编号");
             this.dateTimePicker1.DataBindings.Clear();
-            this.dateTimePicker1.DataBindings.Add("Text", this.da, "退货.退货日期");
+            this.dateTimePicker1.DataBindings.Add("Value", this.da, "退货.退货日期");
             this.txt退货单位.DataBindings.Clear();
             this.txt退货单位.DataBindings.Add("Text", this.da, "退货.退货单位");
             this.txt合计金额.DataBindings.Clear();
@@ -1630,8 +1630,10 @@ namespace 会员管理系统
                     mycom2.ExecuteNonQuery();
                     conn.Close();
                 }
+                nowPosition = myBind.Position;
                 da.Clear();
                 adapter.Fill(da, "退货");
+                myBind.Position = nowPosition;
                 this.View1();
                 //写系统日志代码
                 string sql1 = "INSERT INTO 系统日志(时间,系统日志) VALUES (@时间, @系统日志)";

@@ -759,9 +759,9 @@ namespace 会员管理系统
 			txt工作电话.DataBindings.Clear();
 			txt工作电话.DataBindings.Add("Text",da,"员工信息.工作电话");
 			dateTimePicker出生.DataBindings.Clear();
-			dateTimePicker出生.DataBindings.Add("Text",da,"员工信息.出生日期");
+			dateTimePicker出生.DataBindings.Add("Value",da,"员工信息.出生日期");  //Mono的DateTimePicker.Text只按显示格式解析，绑定Value
 			dateTimePicker聘用.DataBindings.Clear();
-			dateTimePicker聘用.DataBindings.Add("Text",da,"员工信息.聘用日期");
+			dateTimePicker聘用.DataBindings.Add("Value",da,"员工信息.聘用日期");  //Mono的DateTimePicker.Text只按显示格式解析，绑定Value
 			com状态.DataBindings.Clear();
 			com状态.DataBindings.Add("Text",da,"员工信息.状态");
 			com工作级别.DataBindings.Clear();

@@ -424,7 +424,7 @@ namespace 会员管理系统
 			this.comboBox1.DataBindings.Clear();
 			this.comboBox1.DataBindings.Add("Text",da,"m_out.leibie");	
 			this.dateTimePicker1.DataBindings.Clear();
-			this.dateTimePicker1.DataBindings.Add("Text",da,"m_out.shijian");
+			this.dateTimePicker1.DataBindings.Add("Value",da,"m_out.shijian");  //Mono的DateTimePicker.Text只按显示格式解析，绑定Value
 			this.textBox1.DataBindings.Clear();
 			this.textBox1.DataBindings.Add("Text",da,"m_out.zcje");
 			this.textBox2.DataBindings.Clear();

@@ -33,11 +33,18 @@ namespace 会员管理系统
 		private System.Windows.Forms.MenuItem menu会员卡转帐;
 		private System.Windows.Forms.MenuItem menu生日提醒;
 		private System.Windows.Forms.MenuItem menu库存;
+		private System.Windows.Forms.MenuItem menu进货;
+		private System.Windows.Forms.MenuItem menu退货;
+		private System.Windows.Forms.MenuItem menu部门领取;
+		private System.Windows.Forms.MenuItem menu部门退还;
+		private System.Windows.Forms.MenuItem menu易耗品领用;
 		private System.Windows.Forms.MenuItem menu部门退还信息浏览;
 		private System.Windows.Forms.MenuItem menu资料;
 		private System.Windows.Forms.MenuItem menu员工信息;
 		private System.Windows.Forms.MenuItem menu客户档案;
 		private System.Windows.Forms.MenuItem menu数量商品信息;
+		private System.Windows.Forms.MenuItem menu计时商品信息;
+		private System.Windows.Forms.MenuItem menu商品折扣设置;
 		private System.Windows.Forms.MenuItem menu统计;
 		private System.Windows.Forms.MenuItem menu费用支出;
 		private System.Windows.Forms.MenuItem menu营业情况统计;
@@ -70,11 +77,18 @@ namespace 会员管理系统
 			this.menu会员卡转帐 = new System.Windows.Forms.MenuItem();
 			this.menu生日提醒 = new System.Windows.Forms.MenuItem();
 			this.menu库存 = new System.Windows.Forms.MenuItem();
+			this.menu进货 = new System.Windows.Forms.MenuItem();
+			this.menu退货 = new System.Windows.Forms.MenuItem();
+			this.menu部门领取 = new System.Windows.Forms.MenuItem();
+			this.menu部门退还 = new System.Windows.Forms.MenuItem();
+			this.menu易耗品领用 = new System.Windows.Forms.MenuItem();
 			this.menu部门退还信息浏览 = new System.Windows.Forms.MenuItem();
 			this.menu资料 = new System.Windows.Forms.MenuItem();
 			this.menu员工信息 = new System.Windows.Forms.MenuItem();
 			this.menu客户档案 = new System.Windows.Forms.MenuItem();
 			this.menu数量商品信息 = new System.Windows.Forms.MenuItem();
+			this.menu计时商品信息 = new System.Windows.Forms.MenuItem();
+			this.menu商品折扣设置 = new System.Windows.Forms.MenuItem();
 			this.menu统计 = new System.Windows.Forms.MenuItem();
 			this.menu费用支出 = new System.Windows.Forms.MenuItem();
 			this.menu营业情况统计 = new System.Windows.Forms.MenuItem();
@@ -116,18 +130,33 @@ namespace 会员管理系统
 			this.menu生日提醒.Text = "生日提醒";
 			this.menu生日提醒.Click += new System.EventHandler(this.menu生日提醒_Click);
 			this.menu库存.Text = "库存(&K)";
-			this.menu库存.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu部门退还信息浏览});
+			this.menu库存.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu进货, this.menu退货, this.menu部门领取, this.menu部门退还, this.menu易耗品领用, this.menu部门退还信息浏览});
+			this.menu进货.Text = "进货";
+			this.menu进货.Click += new System.EventHandler(this.menu进货_Click);
+			this.menu退货.Text = "退货";
+			this.menu退货.Click += new System.EventHandler(this.menu退货_Click);
+			this.menu部门领取.Text = "部门领取";
+			this.menu部门领取.Click += new System.EventHandler(this.menu部门领取_Click);
+			this.menu部门退还.Text = "部门退还";
+			this.menu部门退还.Click += new System.EventHandler(this.menu部门退还_Click);
+			this.menu易耗品领用.Text = "易耗品领用";
+			this.menu易耗品领用.Click += new System.EventHandler(this.menu易耗品领用_Click);
 			this.menu部门退还信息浏览.Text = "部门退还信息浏览";
 			this.menu部门退还信息浏览.Click += new System.EventHandler(this.menu部门退还信息浏览_Click);
 			this.menu资料.Text = "资料(&D)";
 			this.menu资料.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-				this.menu员工信息, this.menu客户档案, this.menu数量商品信息});
+				this.menu员工信息, this.menu客户档案, this.menu数量商品信息, this.menu计时商品信息, this.menu商品折扣设置});
 			this.menu员工信息.Text = "员工信息";
 			this.menu员工信息.Click += new System.EventHandler(this.menu员工信息_Click);
 			this.menu客户档案.Text = "客户档案";
 			this.menu客户档案.Click += new System.EventHandler(this.menu客户档案_Click);
 			this.menu数量商品信息.Text = "数量商品信息";
 			this.menu数量商品信息.Click += new System.EventHandler(this.menu数量商品信息_Click);
+			this.menu计时商品信息.Text = "计时商品信息";
+			this.menu计时商品信息.Click += new System.EventHandler(this.menu计时商品信息_Click);
+			this.menu商品折扣设置.Text = "商品折扣设置";
+			this.menu商品折扣设置.Click += new System.EventHandler(this.menu商品折扣设置_Click);
 			this.menu统计.Text = "统计(&T)";
 			this.menu统计.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menu费用支出, this.menu营业情况统计, this.menu提成情况统计, this.menu退单情况统计, this.menu客户记帐管理});
@@ -333,6 +362,51 @@ namespace 会员管理系统
 			f.ShowDialog(this);
 		}
 
+		private void menu进货_Click(object sender, System.EventArgs e)
+		{
+			Form进货 f=new Form进货();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu退货_Click(object sender, System.EventArgs e)
+		{
+			Form退货 f=new Form退货();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu部门领取_Click(object sender, System.EventArgs e)
+		{
+			Form部门领取 f=new Form部门领取();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu部门退还_Click(object sender, System.EventArgs e)
+		{
+			Form部门退还 f=new Form部门退还();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu易耗品领用_Click(object sender, System.EventArgs e)
+		{
+			Form易耗品领用 f=new Form易耗品领用();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
 		private void menu部门退还信息浏览_Click(object sender, System.EventArgs e)
 		{
 			Form部门退还信息浏览 f=new Form部门退还信息浏览();
@@ -360,6 +434,22 @@ namespace 会员管理系统
 		private void menu数量商品信息_Click(object sender, System.EventArgs e)
 		{
 			Form数量商品信息 f=new Form数量商品信息();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu计时商品信息_Click(object sender, System.EventArgs e)
+		{
+			Form计时商品信息 f=new Form计时商品信息();
+			f.conn=conn;
+			f.ID=ID;
+			f.ShowDialog(this);
+		}
+
+		private void menu商品折扣设置_Click(object sender, System.EventArgs e)
+		{
+			Form商品折扣设置 f=new Form商品折扣设置();
 			f.conn=conn;
 			f.ID=ID;
 			f.ShowDialog(this);
