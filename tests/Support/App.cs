@@ -31,12 +31,13 @@ namespace 会员管理系统.Tests
 				var timer = new System.Windows.Forms.Timer { Interval = 100 };
 				timer.Tick += (s, e) =>
 				{
+					if (failure != null) { TearDown(); return; }
 					if (Environment.GetEnvironmentVariable("HY_TRACE") != null) Console.Error.WriteLine("tick " + ticks + " step " + i + " forms " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "+" : "-"))));
-					if (++ticks > 600) { failure = new TimeoutException("step " + i + " never passed"); timer.Stop(); Application.Exit(); return; }
+					if (++ticks > 600) { failure = new TimeoutException("step " + i + " never passed"); return; }
 					foreach (Form f in Application.OpenForms) seen.Add(f);
 					if (i >= steps.Length) return;
 					try { if (steps[i]()) i++; }
-					catch (Exception ex) { failure = ex; timer.Stop(); Application.Exit(); }
+					catch (Exception ex) { failure = ex; }
 				};
 				timer.Start();
 				try { typeof(Form主界面).GetMethod("Main", All).Invoke(null, null); }
@@ -49,6 +50,24 @@ namespace 会员管理系统.Tests
 			t.Start();
 			t.Join();
 			if (failure != null) throw new Exception("UI run failed", failure);
+		}
+
+		/// <summary>
+		/// After a failure, one window a tick: the top window is closed (posted, so the main window's Formclose runs
+		/// outside the tick) and Formclose quits. Application.Exit would leave the main window open and the run waiting.
+		/// </summary>
+		static void TearDown()
+		{
+			var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+			if (top == null)
+				return;
+			if (top.GetType().Name == "Formclose")
+			{
+				Get<ComboBox>(top, "comboBox1").SelectedIndex = 0;
+				Click(top, "myXPButton1");
+			}
+			else
+				Post(top, top.Close);
 		}
 
 		/// <summary>The visible open form of that type, or null.</summary>
