@@ -32,6 +32,11 @@ namespace 会员管理系统
 		private System.Windows.Forms.MenuItem menu会员卡转帐;
 		private System.Windows.Forms.MenuItem menu生日提醒;
 		private System.Windows.Forms.MenuItem menu库存;
+		private System.Windows.Forms.MenuItem menu进货;
+		private System.Windows.Forms.MenuItem menu退货;
+		private System.Windows.Forms.MenuItem menu部门领取;
+		private System.Windows.Forms.MenuItem menu部门退还;
+		private System.Windows.Forms.MenuItem menu易耗品领用;
 		private System.Windows.Forms.MenuItem menu部门退还信息浏览;
 		private System.Windows.Forms.MenuItem menu资料;
 		private System.Windows.Forms.MenuItem menu员工信息;
@@ -64,6 +69,11 @@ namespace 会员管理系统
 			this.menu会员卡转帐 = new System.Windows.Forms.MenuItem();
 			this.menu生日提醒 = new System.Windows.Forms.MenuItem();
 			this.menu库存 = new System.Windows.Forms.MenuItem();
+			this.menu进货 = new System.Windows.Forms.MenuItem();
+			this.menu退货 = new System.Windows.Forms.MenuItem();
+			this.menu部门领取 = new System.Windows.Forms.MenuItem();
+			this.menu部门退还 = new System.Windows.Forms.MenuItem();
+			this.menu易耗品领用 = new System.Windows.Forms.MenuItem();
 			this.menu部门退还信息浏览 = new System.Windows.Forms.MenuItem();
 			this.menu资料 = new System.Windows.Forms.MenuItem();
 			this.menu员工信息 = new System.Windows.Forms.MenuItem();
@@ -104,7 +114,18 @@ namespace 会员管理系统
 			this.menu生日提醒.Text = "生日提醒";
 			this.menu生日提醒.Click += new System.EventHandler(this.menu生日提醒_Click);
 			this.menu库存.Text = "库存(&K)";
-			this.menu库存.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menu部门退还信息浏览});
+			this.menu库存.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menu进货, this.menu退货, this.menu部门领取, this.menu部门退还, this.menu易耗品领用, this.menu部门退还信息浏览});
+			this.menu进货.Text = "进货";
+			this.menu进货.Click += new System.EventHandler(this.menu进货_Click);
+			this.menu退货.Text = "退货";
+			this.menu退货.Click += new System.EventHandler(this.menu退货_Click);
+			this.menu部门领取.Text = "部门领取";
+			this.menu部门领取.Click += new System.EventHandler(this.menu部门领取_Click);
+			this.menu部门退还.Text = "部门退还";
+			this.menu部门退还.Click += new System.EventHandler(this.menu部门退还_Click);
+			this.menu易耗品领用.Text = "易耗品领用";
+			this.menu易耗品领用.Click += new System.EventHandler(this.menu易耗品领用_Click);
 			this.menu部门退还信息浏览.Text = "部门退还信息浏览";
 			this.menu部门退还信息浏览.Click += new System.EventHandler(this.menu部门退还信息浏览_Click);
 			this.menu资料.Text = "资料(&D)";
@@ -299,6 +320,51 @@ namespace 会员管理系统
 		{
 			Form生日提醒 f=new Form生日提醒();
 			f.conn=conn;
+			f.ShowDialog(this);
+		}
+
+		private void menu进货_Click(object sender, System.EventArgs e)
+		{
+			Form进货 f=new Form进货();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu退货_Click(object sender, System.EventArgs e)
+		{
+			Form退货 f=new Form退货();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu部门领取_Click(object sender, System.EventArgs e)
+		{
+			Form部门领取 f=new Form部门领取();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu部门退还_Click(object sender, System.EventArgs e)
+		{
+			Form部门退还 f=new Form部门退还();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
+			f.ShowDialog(this);
+		}
+
+		private void menu易耗品领用_Click(object sender, System.EventArgs e)
+		{
+			Form易耗品领用 f=new Form易耗品领用();
+			f.conn=conn;
+			f.ID=ID;
+			f.gsmc=gsmc;
 			f.ShowDialog(this);
 		}
 
