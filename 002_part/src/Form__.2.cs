@@ -1052,7 +1052,7 @@ namespace 会员管理系统
             this.txt单据编号.DataBindings.Clear();
             this.txt单据编号.DataBindings.Add("Text", this.da, "退货.单据编号");
             this.dateTimePicker1.DataBindings.Clear();
-            this.dateTimePicker1.DataBindings.Add("Text", this.da, "退货.退货日期");
+            this.dateTimePicker1.DataBindings.Add("Value", this.da, "退货.退货日期");
             this.txt退货单位.DataBindings.Clear();
             this.txt退货单位.DataBindings.Add("Text", this.da, "退货.退货单位");
             this.txt合计金额.DataBindings.Clear();
@@ -1618,7 +1618,7 @@ namespace 会员管理系统
                         // For example, 100 units bought in for 1000.00 and 10 units returned for
                         // 100.00 give 900 / 90 = 10.00 per unit. The return figures already
                         // include this slip's lines, because they were marked '是' before the loop.
-                        newcbj = (inmoney - outmoney) / (inamount - outamount);
+                        newcbj = inamount == outamount ? 0 : (inmoney - outmoney) / (inamount - outamount);    //全部退完时没有库存，成本价记0
                     }
                     // Stock drops by the line quantity, and the cost price is overwritten, never
                     // averaged with the stored value. Each detail row runs its own UPDATE, so a
@@ -1630,8 +1630,10 @@ namespace 会员管理系统
                     mycom2.ExecuteNonQuery();
                     conn.Close();
                 }
+                nowPosition = myBind.Position;
                 da.Clear();
                 adapter.Fill(da, "退货");
+                myBind.Position = nowPosition;
                 this.View1();
                 //写系统日志代码
                 string sql1 = "INSERT INTO 系统日志(时间,系统日志) VALUES (@时间, @系统日志)";

@@ -988,7 +988,7 @@ namespace 会员管理系统
 			txt单据编号.DataBindings.Clear();
 			txt单据编号.DataBindings.Add("Text",da,"退还.单据编号");
 			dateTimePicker1.DataBindings.Clear();
-			dateTimePicker1.DataBindings.Add("Text",da,"退还.退还日期");
+			dateTimePicker1.DataBindings.Add("Value",da,"退还.退还日期");
 			comboBox1.DataBindings.Clear();
 			comboBox1.DataBindings.Add("Text",da,"退还.退还部门");
 			txt合计金额.DataBindings.Clear();
@@ -1508,8 +1508,10 @@ namespace 会员管理系统
 						mycmd.ExecuteNonQuery();
 						conn.Close();
 					}
+					nowPosition = myBind.Position;
 					da.Clear();
 					adapter.Fill(da,"退还");
+					myBind.Position = nowPosition;
 					View1();
 					string sqlstr4="INSERT INTO 系统日志(时间,系统日志) VALUES (@时间,@系统日志)";
 					System.Data.SqlClient.SqlCommand mycmd4=new System.Data.SqlClient.SqlCommand();

@@ -979,7 +979,7 @@ namespace 会员管理系统
 			this.txt单据编号.DataBindings.Clear();
 			this.txt单据编号.DataBindings.Add("Text",da,"领取.单据编号");
 			this.dateTimePicker1.DataBindings.Clear();
-			this.dateTimePicker1.DataBindings.Add("Text",da,"领取.领取日期");
+			this.dateTimePicker1.DataBindings.Add("Value",da,"领取.领取日期");
 			this.comboBox1.DataBindings.Clear();
 			this.comboBox1.DataBindings.Add("Text",da,"领取.领取部门");
 			this.txt合计金额.DataBindings.Clear();
@@ -1518,8 +1518,10 @@ namespace 会员管理系统
 					sql8.ExecuteNonQuery();
 					conn.Close();
 				}
+				nowPosition=this.myBind.Position;
 				da.Clear();
 				adapter.Fill(da,"领取");
+				myBind.Position=nowPosition;
 				View1();
 			}
 		}

@@ -897,6 +897,7 @@ namespace 会员管理系统
 			// 
 			// Form易耗品领用
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.CancelButton = this.btnquit;
 			this.ClientSize = new System.Drawing.Size(782, 547);
@@ -993,7 +994,7 @@ namespace 会员管理系统
             this.txt单据编号.DataBindings.Clear(); 
             this.txt单据编号.DataBindings.Add("Text", da,"易耗品.单据编号" ); 
 			this.dateTimePicker1.DataBindings.Clear();
-			this.dateTimePicker1.DataBindings.Add("Text", da,"易耗品.领用日期");
+			this.dateTimePicker1.DataBindings.Add("Value", da,"易耗品.领用日期");
 			this.txt领用人.DataBindings.Clear();
 			this.txt领用人.DataBindings.Add("Text", da, "易耗品.领用人");
 			this.txt合计金额.DataBindings.Clear();
@@ -1521,8 +1522,10 @@ namespace 会员管理系统
 					myCommand10.ExecuteNonQuery(); 
 					this.conn.Close();
 				}
+				nowPosition = myBind.Position;
 				this.da.Clear();
                 this.adapter.Fill(da, "易耗品");
+				myBind.Position = nowPosition;
 				this.View1();
 				}
 			}
