@@ -327,10 +327,10 @@ namespace 会员管理系统
                 // that contains ']' inside the bracketed identifier.
                 string text = this.txt部门名称.Text.Replace("]", "]]");
                 SqlCommand command = this.conn.CreateCommand();
-                // Reverses one return line: it adds the quantity back to 数量 and takes it off the
+                // Reverses one return line: it takes the quantity off 数量 and puts it back in the
                 // department's column. It runs once per detail row, so two rows for the same 商品编号
                 // both apply; rows of 3 and 2 move 5 in total.
-                command.CommandText = "UPDATE 数量商品 SET 数量=数量+@数量,[" + text + "]=[" + text + "]-@数量 WHERE 商品编号=@商品编号";
+                command.CommandText = "UPDATE 数量商品 SET 数量=数量-@数量,[" + text + "]=[" + text + "]+@数量 WHERE 商品编号=@商品编号";
                 command.Parameters.Add(new SqlParameter("@数量", SqlDbType.Decimal, 9, "数量"));
                 command.Parameters.Add(new SqlParameter("@商品编号", SqlDbType.VarChar, 10, "商品编号"));
                 string str2 = " UPDATE 退还 SET ";
@@ -349,6 +349,7 @@ namespace 会员管理系统
                 this.conn.Open();
                 command2.ExecuteNonQuery();
                 this.conn.Close();
+                this.txt是否生效.Text = "否";
                 this.da1.Clear();
                 // Refills the lines of the slip being cancelled. adapter1's parameter still holds
                 // the slip number set in listView1_Click, and the cancel button stays disabled
