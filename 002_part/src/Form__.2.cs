@@ -1618,7 +1618,7 @@ namespace 会员管理系统
                         // For example, 100 units bought in for 1000.00 and 10 units returned for
                         // 100.00 give 900 / 90 = 10.00 per unit. The return figures already
                         // include this slip's lines, because they were marked '是' before the loop.
-                        newcbj = (inmoney - outmoney) / (inamount - outamount);
+                        newcbj = inamount == outamount ? 0 : (inmoney - outmoney) / (inamount - outamount);    //全部退完时没有库存，成本价记0
                     }
                     // Stock drops by the line quantity, and the cost price is overwritten, never
                     // averaged with the stored value. Each detail row runs its own UPDATE, so a
