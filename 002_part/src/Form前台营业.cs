@@ -599,8 +599,6 @@ namespace 会员管理系统
 		}
 
 		//结帐
-		// CHECKOUT: Form前台结帐 (Form8.cs, Form9.cs, Form____.4.cs, Form____.5.cs, ____.2.cs, ____.3.cs)
-		// comes into the build with the checkout issue; until then this handler does not compile.
 		private void btnjiezhang_Click(object sender, System.EventArgs e)
 		{
 			if(qtbh=="")

@@ -229,9 +229,7 @@ namespace 会员管理系统
 			// comboBox2
 			// 
 			this.comboBox2.Items.AddRange(new object[] {
-														   "预订",
-														   "已到",
-														   "取消"});
+														   "预订"});
 			this.comboBox2.Location = new System.Drawing.Point(80, 112);
 			this.comboBox2.MaxLength = 10;
 			this.comboBox2.Name = "comboBox2";
@@ -361,12 +359,6 @@ namespace 会员管理系统
 			{
 				MessageBox.Show(null,"请选择预订的前台！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				comboBox1.Focus();
-				return;
-			}
-			if(textBox1.Text.Trim()=="")
-			{
-				MessageBox.Show(null,"请输入顾客姓名！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
-				textBox1.Focus();
 				return;
 			}
 
