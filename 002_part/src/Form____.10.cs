@@ -1072,8 +1072,10 @@ namespace 会员管理系统
 						da.AcceptChanges();
 
 						MessageBox.Show("新员工添加成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 						da.Clear();
 						adapter.Fill(da,"员工信息");
+						dataGrid1.DataSource=da.Tables["员工信息"];
 						conn.Close();
 
 						DataBinding();
@@ -1237,8 +1239,10 @@ namespace 会员管理系统
 						da.AcceptChanges();
 
 						MessageBox.Show("员工记录修改成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 						da.Clear();
 						adapter.Fill(da,"员工信息");
+						dataGrid1.DataSource=da.Tables["员工信息"];
 						DataBinding();
 						myBind.Position=nowPosition;
 

@@ -626,8 +626,10 @@ namespace 会员管理系统
 					//add编辑后,将编辑后的数据集置为进入编辑前的状态！！
 					da.AcceptChanges();
 					MessageBox.Show("支出记录添加成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da.Clear() ;
 					adapter.Fill(da,"m_out");
+					dataGrid1.DataSource=da.Tables["m_out"];
 					//调用函数绑定
 					DataBinding();
 					// With one row the position is already 0; with more rows, the last row is
@@ -690,8 +692,10 @@ namespace 会员管理系统
 					da.Tables["m_out"].Rows[myBind.Position].EndEdit();
 					da.AcceptChanges();
 					MessageBox.Show("支出记录修改成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da.Clear() ;
 					adapter.Fill(da,"m_out");
+					dataGrid1.DataSource=da.Tables["m_out"];
 					//调用函数绑定
 					DataBinding();
 					myBind.Position=nowPosition;

@@ -945,8 +945,10 @@ namespace 会员管理系统
 							myBind.Position=myBind.Position+1;
 						da1.AcceptChanges();
 						MessageBox.Show("新品项添加成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						object shown=dataGrid1.DataSource;dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 						da1.Clear();
 						adapter1.Fill(da1,"数量商品");
+						dataGrid1.DataSource=shown;
 						DataBinding();
 						// After the reload, show the new row at the end of the list.
 						if(myBind.Count>1)
@@ -1051,8 +1053,10 @@ namespace 会员管理系统
 						MessageBox.Show("品项记录修改成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
 						// Reload from the database so the grid and fields show what was saved,
 						// then return to the same position.
+						object shown=dataGrid1.DataSource;dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 						da1.Clear();
 						adapter1.Fill(da1,"数量商品");
+						dataGrid1.DataSource=shown;
 						DataBinding();
 						myBind.Position=nowPosition;
 						String Sql1="INSERT INTO 系统日志(时间,系统日志) VALUES (@时间,@系统日志) ";

@@ -398,9 +398,11 @@ namespace 会员管理系统
 
                 // Cleared and refilled so the grid shows the new value. The connection is still
                 // open here, so Fill uses it and does not close it.
+                dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 da.Clear();
 
                 adapter.Fill(da,"数量商品");
+                dataGrid1.DataSource = da.Tables["数量商品"];
 
                 conn.Close();
 
@@ -441,9 +443,11 @@ namespace 会员管理系统
                 conn.Open();
                 cmdupdate.ExecuteNonQuery();
 
+                dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 da.Clear();
 
                 adapter.Fill(da,"数量商品");
+                dataGrid1.DataSource = da.Tables["数量商品"];
 
                 conn.Close();
 
@@ -480,9 +484,11 @@ namespace 会员管理系统
                 conn.Open();
                 cmdupdate.ExecuteNonQuery();
 
+                dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 da.Clear();
 
                 adapter.Fill(da,"数量商品");
+                dataGrid1.DataSource = da.Tables["数量商品"];
 
                 conn.Close();
 
@@ -518,9 +524,11 @@ namespace 会员管理系统
                 conn.Open();
                 cmdupdate.ExecuteNonQuery();
 
+                dataGrid1.DataSource = null;//Mono的只读DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                 da.Clear();
 
                 adapter.Fill(da,"数量商品");
+                dataGrid1.DataSource = da.Tables["数量商品"];
 
                 conn.Close();
 

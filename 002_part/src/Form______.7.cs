@@ -1061,8 +1061,10 @@ namespace 会员管理系统
 					if(this.BindingContext[da1,"数量商品"].Count==0)
 						myBind.Position =myBind.Position +1;
 					da1.AcceptChanges();
+					object shown=dataGrid1.DataSource;dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da1.Clear();
 					adapter1.Fill(da1,"数量商品");
+					dataGrid1.DataSource=shown;
 					conn.Close();
 					DataBinding();
 					if(myBind.Count >1)
@@ -1176,8 +1178,10 @@ namespace 会员管理系统
 
 					da1.AcceptChanges();
 					MessageBox.Show("商品记录修改成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					object shown=dataGrid1.DataSource;dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da1.Clear();
 					adapter1.Fill(da1,"数量商品");
+					dataGrid1.DataSource=shown;
 					DataBinding();
 					myBind.Position =nowPosition;
 

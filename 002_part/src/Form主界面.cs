@@ -217,6 +217,7 @@ namespace 会员管理系统
 			f.conn=new SqlConnection("server=(local);database="+dataname+";Integrated Security=SSPI");
 			f.connmaster=new SqlConnection("server=(local);database=master;Integrated Security=SSPI");
 			f.FormClosing+=new FormClosingEventHandler(login_FormClosing);
+			MonoBindings.Install();
 			Application.Run(f);
 		}
 

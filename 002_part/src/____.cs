@@ -723,8 +723,10 @@ namespace 会员管理系统
 						da.AcceptChanges();
                         MessageBox.Show("新客户添加成功！", "消息框标题", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						//刷新数据
+						dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 						da.Clear();
 						adapter.Fill(da,"客户");	
+						dataGrid1.DataSource=da.Tables["客户"];
 						conn.Close();
 						DataBinding();
 						// After reloading, the view moves to the last row only when there is more
@@ -812,8 +814,10 @@ namespace 会员管理系统
 					da.AcceptChanges();
                     MessageBox.Show("客户记录修改成功！", "消息框标题", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					//刷新数据
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da.Clear();
 					adapter.Fill(da,"客户");
+					dataGrid1.DataSource=da.Tables["客户"];
 					DataBinding();
 					myBind.Position = nowPosition;
 					//添加日志表
