@@ -18,8 +18,8 @@ namespace 会员管理系统.Tests
 			App.Messages.Clear();
 			var all = new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null && App.Open("Formmaxbj") == null; },
-				() => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, menu).PerformClick()); return true; },
+				App.MainWindow,
+				App.Menu(menu),
 				() => App.Open(form) != null,
 			}.Concat(steps).Concat(Quit()).ToArray();
 			App.Run(all);
@@ -30,7 +30,7 @@ namespace 会员管理系统.Tests
 		{
 			return new Func<bool>[] {
 				() => { var m = App.Open("Form主界面"); if (m == null) return false; var o = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x != m && x.GetType().Name != "Form用户登录"); if (o != null) { App.Post(o, o.Close); return false; } App.Post(m, m.Close); return true; },
-				() => { var c = App.Open("Formclose"); if (c == null) return false; App.Get<ComboBox>(c, "comboBox1").SelectedIndex = 0; Press(c, "myXPButton1"); return true; },
+				App.Exit(0),
 			};
 		}
 
@@ -53,21 +53,6 @@ namespace 会员管理系统.Tests
 		static int Shown(string form)
 		{
 			return App.Get<DataGrid>(F(form), "dataGrid1").VisibleRowCount;
-		}
-
-		/// <summary>Answers OK to the open message box (a delete confirmation); its text goes to App.Messages.</summary>
-		static bool Ok()
-		{
-			var m = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-			if (m == null) return false;
-			App.Messages.Add(App.Get<string>(m, "msgbox_text"));
-			App.Get<Button[]>(m, "buttons")[0].PerformClick();
-			return true;
-		}
-
-		static Func<bool> Do(Action a)
-		{
-			return () => { a(); return true; };
 		}
 
 		/// <summary>Types into a field as a user does: focus moves there first (the field left is validated).</summary>
@@ -116,8 +101,8 @@ namespace 会员管理系统.Tests
 			const string f = "Form员工信息";
 			string added = null, modified = null;
 			Through("menu员工信息", f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => {
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => {
 					Text(F(f), "txt编号", "0901"); Text(F(f), "txt姓名", "王收银");
 					Pick(F(f), "com工作级别", "收银员"); Pick(F(f), "com系统操作", "是"); Text(F(f), "txt登录密码", "456");
 					App.Get<DateTimePicker>(F(f), "dateTimePicker出生").Value = new DateTime(1995, 5, 6);
@@ -125,13 +110,13 @@ namespace 会员管理系统.Tests
 					Press(F(f), "btnsave");
 				}),
 				Saved("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号='0901'"),
-				Do(() => { added = Str("SELECT CONCAT(qx,' ',DATE(出生日期),' ',登录密码,' ',工资,' ',提成系数) FROM 员工信息 WHERE 员工编号='0901'"); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
+				App.Do(() => { added = Str("SELECT CONCAT(qx,' ',DATE(出生日期),' ',登录密码,' ',工资,' ',提成系数) FROM 员工信息 WHERE 员工编号='0901'"); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
 				Row(f, "txt编号", "0901"),
-				Do(() => Press(F(f), "btnmod")),
-				Do(() => { Text(F(f), "txt姓名", "王经理"); Text(F(f), "txt工资", "1600"); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnmod")),
+				App.Do(() => { Text(F(f), "txt姓名", "王经理"); Text(F(f), "txt工资", "1600"); Press(F(f), "btnsave"); }),
 				Saved("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号='0901' AND 姓名='王经理'"),
-				Do(() => { modified = Str("SELECT CONCAT(姓名,' ',工资) FROM 员工信息 WHERE 员工编号='0901'"); Press(F(f), "btndel"); }),
-				Ok,
+				App.Do(() => { modified = Str("SELECT CONCAT(姓名,' ',工资) FROM 员工信息 WHERE 员工编号='0901'"); Press(F(f), "btndel"); }),
+				App.Ok,
 				App.CloseMessage);
 			Assert.Equal(new[] { "新员工添加成功！", "员工记录修改成功！", "确实要删除该员工吗？", "员工删除成功！" }, App.Messages);
 			Assert.Equal("111111111000000000001111111111111111110000000000000000000000011000111000000000000000000000000000000 1995-05-06 456 1500.0000 5", added);
@@ -149,12 +134,12 @@ namespace 会员管理系统.Tests
 				Press(F(f), "btnsave");
 			};
 			Through("menu员工信息", f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => save("", "甲", "1")), App.CloseMessage,
-				Do(() => save("0902", "", "1")), App.CloseMessage,
-				Do(() => save("0902", "甲", "")), App.CloseMessage,
-				Do(() => save("0000", "甲", "1")), App.CloseMessage,
-				Do(() => save("0903", "管理员", "1")), App.CloseMessage);
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => save("", "甲", "1")), App.CloseMessage,
+				App.Do(() => save("0902", "", "1")), App.CloseMessage,
+				App.Do(() => save("0902", "甲", "")), App.CloseMessage,
+				App.Do(() => save("0000", "甲", "1")), App.CloseMessage,
+				App.Do(() => save("0903", "管理员", "1")), App.CloseMessage);
 			Assert.Equal(new[] { "员工编号不能为空！", "员工姓名不能为空！", "登录密码不能为空！", "该编号已经使用，请更换其它编号！", "该姓名已经使用，请更换！" }, App.Messages);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号 IN ('0902','0903','')"));
 		}
@@ -168,16 +153,16 @@ namespace 会员管理系统.Tests
 			string name = null;
 			int shown = 0;
 			Through("menu客户档案", f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => { Text(F(f), "txt客户编号", "K901"); Text(F(f), "txt客户名称", "东方公司"); Pick(F(f), "com记帐权", "有"); Text(F(f), "txt联系电话", "123"); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => { Text(F(f), "txt客户编号", "K901"); Text(F(f), "txt客户名称", "东方公司"); Pick(F(f), "com记帐权", "有"); Text(F(f), "txt联系电话", "123"); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { shown = Shown(f); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
+				App.Do(() => { shown = Shown(f); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
 				Row(f, "txt客户编号", "K901"),
-				Do(() => Press(F(f), "btnmod")),
-				Do(() => { Text(F(f), "txt客户名称", "西方公司"); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnmod")),
+				App.Do(() => { Text(F(f), "txt客户名称", "西方公司"); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { name = Str("SELECT CONCAT(客户名称,记帐权,联系电话) FROM 客户 WHERE 客户编号='K901'"); Press(F(f), "btndel"); }),
-				Ok,
+				App.Do(() => { name = Str("SELECT CONCAT(客户名称,记帐权,联系电话) FROM 客户 WHERE 客户编号='K901'"); Press(F(f), "btndel"); }),
+				App.Ok,
 				App.CloseMessage);
 			Assert.Equal(new[] { "新客户添加成功！", "客户记录修改成功！", "确实要删除该客户吗？", "客户删除成功！" }, App.Messages);
 			Assert.Equal("西方公司有123", name);
@@ -192,9 +177,9 @@ namespace 会员管理系统.Tests
 			Db.Run("INSERT INTO 客户(客户编号,客户名称) VALUES ('K902','已有')");
 			const string f = "Form客户档案";
 			Through("menu客户档案", f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => { Text(F(f), "txt客户编号", " "); Press(F(f), "btnsave"); }), App.CloseMessage,
-				Do(() => { Text(F(f), "txt客户编号", "K902"); Press(F(f), "btnsave"); }), App.CloseMessage);
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => { Text(F(f), "txt客户编号", " "); Press(F(f), "btnsave"); }), App.CloseMessage,
+				App.Do(() => { Text(F(f), "txt客户编号", "K902"); Press(F(f), "btnsave"); }), App.CloseMessage);
 			Db.Run("DELETE FROM 客户 WHERE 客户编号='K902'");
 			Assert.Equal(new[] { "客户编号不能为空！", "该编号已经使用，请更换其它编号！" }, App.Messages);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 客户 WHERE TRIM(客户编号)=''"));
@@ -207,10 +192,10 @@ namespace 会员管理系统.Tests
 			int fo = 0, br = 0, sh = 0;
 			string mo = null;
 			Through(menu, f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => { Pick(F(f), category, item); fill(F(f)); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => { Pick(F(f), category, item); fill(F(f)); Press(F(f), "btnsave"); }),
 				() => { App.CloseMessage(); return Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品编号=@p0", prefix + "0001") == 1; },
-				Do(() => { sh = Shown(f); Press(F(f), "btnfind"); }),
+				App.Do(() => { sh = Shown(f); Press(F(f), "btnfind"); }),
 				() => { var d = F(find); if (d == null) return false; Text(d, "txtname", "测试"); Press(d, "btnfind"); return true; },
 				() => {
 					if (F(find) != null) return false;
@@ -219,11 +204,11 @@ namespace 会员管理系统.Tests
 					return true;
 				},
 				() => { var d = F(browse); if (d == null) return false; br = ((DataTable)App.Get<DataGrid>(d, "dataGrid1").DataSource).Select("商品编号='" + prefix + "0001'").Length; d.Close(); return true; },
-				Do(() => Press(F(f), "btnmod")),
-				Do(() => { Text(F(f), price, "99"); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnmod")),
+				App.Do(() => { Text(F(f), price, "99"); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { mo = Str("SELECT CONCAT(商品分类,'/',零售价) FROM 数量商品 WHERE 商品编号=@p0", prefix + "0001"); Press(F(f), "btndel"); }),
-				Ok,
+				App.Do(() => { mo = Str("SELECT CONCAT(商品分类,'/',零售价) FROM 数量商品 WHERE 商品编号=@p0", prefix + "0001"); Press(F(f), "btndel"); }),
+				App.Ok,
 				App.CloseMessage);
 			found = sh > 0 ? fo : 0; browsed = br; modified = mo;
 		}
@@ -266,24 +251,24 @@ namespace 会员管理系统.Tests
 			Db.Run("DELETE FROM 数量商品"); // an empty catalogue, so the add starts with no category shown
 			const string q = "Form数量商品信息", t = "Form计时商品信息";
 			Through("menu数量商品信息", q,
-				Do(() => Press(F(q), "btnadd")),
-				Do(() => { Text(F(q), "txt零售价", "1"); Text(F(q), "txt会员价", "1"); Press(F(q), "btnsave"); }), App.CloseMessage,
-				Do(() => { Pick(F(q), "com商品类别", "洗护用品"); Press(F(q), "btnsave"); }), App.CloseMessage,
-				Do(() => Press(F(q), "btncancel")),
-				Do(() => Press(F(q), "btnfind")),
+				App.Do(() => Press(F(q), "btnadd")),
+				App.Do(() => { Text(F(q), "txt零售价", "1"); Text(F(q), "txt会员价", "1"); Press(F(q), "btnsave"); }), App.CloseMessage,
+				App.Do(() => { Pick(F(q), "com商品类别", "洗护用品"); Press(F(q), "btnsave"); }), App.CloseMessage,
+				App.Do(() => Press(F(q), "btncancel")),
+				App.Do(() => Press(F(q), "btnfind")),
 				() => { var d = F("Form数量商品查找"); if (d == null) return false; Press(d, "btnfind"); return true; }, App.CloseMessage,
-				Do(() => { var d = F("Form数量商品查找"); Text(d, "txtname", "没有这种测试"); Press(d, "btnfind"); }), App.CloseMessage,
-				Do(() => F("Form数量商品查找").Close()),
-				Do(() => F(q).Close()),
+				App.Do(() => { var d = F("Form数量商品查找"); Text(d, "txtname", "没有这种测试"); Press(d, "btnfind"); }), App.CloseMessage,
+				App.Do(() => F("Form数量商品查找").Close()),
+				App.Do(() => F(q).Close()),
 				() => { var m = App.Open("Form主界面"); if (m == null || F(q) != null) return false; App.Post(m, () => App.Get<MenuItem>(m, "menu计时商品信息").PerformClick()); return true; },
 				() => F(t) != null,
-				Do(() => Press(F(t), "btnadd")),
-				Do(() => { Text(F(t), "txt正常售价", "1"); Press(F(t), "btnsave"); }), App.CloseMessage,
-				Do(() => { Pick(F(t), "com品项类别", "美发项目"); Press(F(t), "btnsave"); }), App.CloseMessage,
-				Do(() => Press(F(t), "btncancel")),
-				Do(() => Press(F(t), "btnfind")),
+				App.Do(() => Press(F(t), "btnadd")),
+				App.Do(() => { Text(F(t), "txt正常售价", "1"); Press(F(t), "btnsave"); }), App.CloseMessage,
+				App.Do(() => { Pick(F(t), "com品项类别", "美发项目"); Press(F(t), "btnsave"); }), App.CloseMessage,
+				App.Do(() => Press(F(t), "btncancel")),
+				App.Do(() => Press(F(t), "btnfind")),
 				() => { var d = F("Form计时商品查找"); if (d == null) return false; Text(d, "txtname", "没有这种测试"); Press(d, "btnfind"); return true; }, App.CloseMessage,
-				Do(() => F("Form计时商品查找").Close()));
+				App.Do(() => F("Form计时商品查找").Close()));
 			Assert.Equal(new[] { "请选择商品类别！", "请输入商品名称！", "查询条件为空，请重新输入", "没有找到相关商品！", "请选择品项类别！", "请输入品项名称！", "没有找到相关商品！" }, App.Messages);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品名称=''"));
 		}
@@ -297,7 +282,7 @@ namespace 会员管理系统.Tests
 			const string f = "Form商品折扣设置";
 			int shown = 0;
 			Through("menu商品折扣设置", f,
-				Do(() => {
+				App.Do(() => {
 					var g = App.Get<DataGrid>(F(f), "dataGrid1");
 					int row = ((DataTable)g.DataSource).Rows.IndexOf(((DataTable)g.DataSource).Select("商品编号='1019901'")[0]);
 					var cell = g.GetCellBounds(row, 1);
@@ -320,16 +305,16 @@ namespace 会员管理系统.Tests
 			int listed = 0; // today's list, in the grid
 			string row = null;
 			Through("menu费用支出", f,
-				Do(() => Press(F(f), "btnadd")),
-				Do(() => { Pick(F(f), "comboBox1", "工资"); Text(F(f), "textBox1", ""); Press(F(f), "btnsave"); }),
+				App.Do(() => Press(F(f), "btnadd")),
+				App.Do(() => { Pick(F(f), "comboBox1", "工资"); Text(F(f), "textBox1", ""); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { Text(F(f), "textBox1", "150.5"); Text(F(f), "textBox2", "测试张三"); Press(F(f), "btnsave"); }),
+				App.Do(() => { Text(F(f), "textBox1", "150.5"); Text(F(f), "textBox2", "测试张三"); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { listed = App.Get<DataSet>(F(f), "da").Tables["m_out"].Select("ccr='测试张三'").Length; if (Shown(f) == 0) listed = 0; Press(F(f), "btnmod"); }),
-				Do(() => { Text(F(f), "textBox1", "200"); Press(F(f), "btnsave"); }),
+				App.Do(() => { listed = App.Get<DataSet>(F(f), "da").Tables["m_out"].Select("ccr='测试张三'").Length; if (Shown(f) == 0) listed = 0; Press(F(f), "btnmod"); }),
+				App.Do(() => { Text(F(f), "textBox1", "200"); Press(F(f), "btnsave"); }),
 				App.CloseMessage,
-				Do(() => { row = Str("SELECT CONCAT(leibie,'/',zcje,'/',czr,'/',DATE(shijian)=CURDATE()) FROM m_out WHERE ccr='测试张三'"); Press(F(f), "btndel"); }),
-				Ok,
+				App.Do(() => { row = Str("SELECT CONCAT(leibie,'/',zcje,'/',czr,'/',DATE(shijian)=CURDATE()) FROM m_out WHERE ccr='测试张三'"); Press(F(f), "btndel"); }),
+				App.Ok,
 				App.CloseMessage);
 			Assert.Equal(new[] { "金额输入不合法！", "支出记录添加成功！", "支出记录修改成功！", "确实要删除该支出记录吗？", "费用支出记录删除成功！" }, App.Messages);
 			Assert.Equal(1, listed);
@@ -345,12 +330,12 @@ namespace 会员管理系统.Tests
 			Db.Run("INSERT INTO m_out(leibie,shijian,zcje,ccr) VALUES ('税金','2020-03-01',1,'测试旧'),('税金','2021-01-01',1,'测试当天'),('税金',NOW(),1,'测试新')");
 			const string f = "Form数据删除";
 			Through("menu数据删除", f,
-				Do(() => {
+				App.Do(() => {
 					App.Get<CheckBox>(F(f), "checkBox20").Checked = true;
 					App.Get<DateTimePicker>(F(f), "dateTimePicker20").Value = new DateTime(2021, 1, 1, 15, 0, 0);
 					Press(F(f), "btndel");
 				}),
-				Ok);
+				App.Ok);
 			Assert.Equal("测试当天,测试新", Str("SELECT GROUP_CONCAT(ccr ORDER BY shijian) FROM m_out WHERE ccr LIKE '测试%'"));
 			Db.Run("DELETE FROM m_out WHERE ccr LIKE '测试%'");
 		}

@@ -46,7 +46,7 @@ namespace 会员管理系统.Tests
 		{
 			return new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
+				App.MainWindow,
 				Menu(menu),
 			};
 		}
@@ -101,13 +101,7 @@ namespace 会员管理系统.Tests
 			return new Func<bool>[] {
 				() => { var f = App.Open(form); if (f != null) App.Click(f, "btnquit"); return true; },
 				() => { if (App.Open(form) != null) return false; var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
-				() => {
-					var f = App.Open("Formclose");
-					if (f == null) return false;
-					App.Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
-					App.Click(f, "myXPButton1");
-					return true;
-				},
+				App.Exit(0),
 			};
 		}
 

@@ -36,26 +36,21 @@ namespace 会员管理系统.Tests
 			receipt = null;
 			var all = new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null && App.Open("Formmaxbj") == null; },
+				App.MainWindow,
 			}.Concat(open).Concat(steps).Concat(new Func<bool>[] {
 				// close what is open above the main window, top first, then quit through Formclose
 				() => { var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && !(x is Form主界面) && !(x is Form用户登录)); if (f == null) return true; f.Close(); return false; },
 				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
-				() => { var f = App.Open("Formclose"); if (f == null) return false; App.Get<ComboBox>(f, "comboBox1").SelectedIndex = 0; App.Click(f, "myXPButton1"); return true; },
+				App.Exit(0),
 			}).ToArray();
 			App.Run(all);
-		}
-
-		static Func<bool> Menu(string item)
-		{
-			return () => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, item).PerformClick()); return true; };
 		}
 
 		/// <summary>Front desk, the desk's line in the list, 结帐.</summary>
 		static void AtCheckout(params Func<bool>[] steps)
 		{
 			Run(new Func<bool>[] {
-				Menu("menu前台营业"),
+				App.Menu("menu前台营业"),
 				() => {
 					var f = App.Open("Form前台营业");
 					if (f == null) return false;
@@ -235,7 +230,7 @@ namespace 会员管理系统.Tests
 			string caption = null, raw = null;
 			var before = RawFiles();
 			Form h = null;
-			Run(new[] { Menu("menu历史结帐单据"), () => (h = App.Open("Form历史结帐单据")) != null }, new Func<bool>[] {
+			Run(new[] { App.Menu("menu历史结帐单据"), () => (h = App.Open("Form历史结帐单据")) != null }, new Func<bool>[] {
 				() => { App.Get<TextBox>(h, "textBox1").Text = "20010101%"; App.Click(h, "btnfind"); return true; },
 				() => { caption = App.Get<DataGrid>(h, "dataGrid1").CaptionText; App.Get<TextBox>(h, "textBox1").Text = lsh; App.Click(h, "btnprint"); return true; },
 				Receipt,

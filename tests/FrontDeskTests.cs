@@ -47,7 +47,7 @@ namespace 会员管理系统.Tests
 			App.Messages.Clear();
 			App.Run(new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null && App.Open("Formmaxbj") == null; },
+				App.MainWindow,
 			}.Concat(steps).Concat(Quit()).ToArray());
 		}
 
@@ -63,27 +63,15 @@ namespace 会员管理系统.Tests
 					return false;
 				},
 				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
-				() =>
-				{
-					var f = App.Open("Formclose");
-					if (f == null) return false;
-					App.Get<ComboBox>(f, "comboBox1").SelectedIndex = 0;
-					App.Click(f, "myXPButton1");
-					return true;
-				},
+				App.Exit(0),
 			};
-		}
-
-		static Func<bool> Menu(string item)
-		{
-			return () => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, item).PerformClick()); return true; };
 		}
 
 		/// <summary>The front desk from the main window, with a desk selected.</summary>
 		static Func<bool>[] FrontDesk(string desk)
 		{
 			return new Func<bool>[] {
-				Menu("menu前台营业"),
+				App.Menu("menu前台营业"),
 				() => (fd = App.Open("Form前台营业")) != null,
 				() => { Desks().Items.Cast<ListViewItem>().First(i => i.Text == desk).Selected = true; return true; },
 			};
@@ -199,7 +187,7 @@ namespace 会员管理系统.Tests
 			string listed = null;
 			Func<string, Func<bool>> click = b => () => { App.Post(bk, () => App.Call(bk, "toolBar2_ButtonClick", bk, new TD.SandBar.ToolBarItemEventArgs(App.Get<TD.SandBar.ButtonItem>(bk, b)))); return true; };
 			Run(
-				Menu("menu预订"),
+				App.Menu("menu预订"),
 				() => (bk = App.Open("Form预订")) != null,
 				click("buttonItem1"),
 				() =>
@@ -239,7 +227,7 @@ namespace 会员管理系统.Tests
 			Form yy = null;
 			string listed = null;
 			Run(new Func<bool>[] {
-				Menu("menu预约"),
+				App.Menu("menu预约"),
 				() => (yy = App.Open("Form预约")) != null,
 				() => { App.Post(yy, () => App.Call(yy, "toolBar2_ButtonClick", yy, new TD.SandBar.ToolBarItemEventArgs(App.Get<TD.SandBar.ButtonItem>(yy, "buttonItem1")))); return true; },
 				() =>

@@ -18,15 +18,9 @@ namespace 会员管理系统.Tests
 		static Func<bool>[] MainThenExit(int choice)
 		{
 			return new Func<bool>[] {
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
+				App.MainWindow,
 				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
-				() => {
-					var f = App.Open("Formclose");
-					if (f == null) return false;
-					App.Get<ComboBox>(f, "comboBox1").SelectedIndex = choice;
-					App.Click(f, "myXPButton1");
-					return true;
-				},
+				App.Exit(choice),
 			};
 		}
 
@@ -63,7 +57,7 @@ namespace 会员管理系统.Tests
 			bool stillOpen = false;
 			var steps = new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
+				App.MainWindow,
 				() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; },
 				() => { var f = App.Open("Formclose"); if (f == null) return false; App.Click(f, "myXPButton2"); return true; },
 				() => stillOpen = App.Open("Formclose") == null && App.Open("Form主界面") != null,

@@ -58,14 +58,14 @@ namespace 会员管理系统.Tests
 		{
 			var all = new List<Func<bool>> {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null; },
-				() => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, menu).PerformClick()); return true; },
+				App.MainWindow,
+				App.Menu(menu),
 				() => App.Open(form) != null,
 			};
 			all.AddRange(steps);
 			all.Add(() => { var f = App.Open(form); if (f != null) f.Close(); return App.Open(form) == null; });
 			all.Add(() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); return true; });
-			all.Add(() => { var f = App.Open("Formclose"); if (f == null) return false; App.Get<ComboBox>(f, "comboBox1").SelectedIndex = 0; App.Click(f, "myXPButton1"); return true; });
+			all.Add(App.Exit(0));
 			App.Run(all.ToArray());
 		}
 
@@ -113,16 +113,6 @@ namespace 会员管理系统.Tests
 				},
 				() => App.Open(report) == null,
 			};
-		}
-
-		/// <summary>Answers OK to a confirmation, noting its text.</summary>
-		static bool Confirm()
-		{
-			var m = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == "MessageBoxForm" && x.Visible);
-			if (m == null) return false;
-			App.Messages.Add(App.Get<string>(m, "msgbox_text"));
-			App.Get<Button[]>(m, "buttons")[0].PerformClick();
-			return true;
 		}
 
 		[Fact]
@@ -208,7 +198,7 @@ namespace 会员管理系统.Tests
 					App.Click(f, "btncheck");
 					return true;
 				},
-				Confirm,
+				App.Ok,
 				() => App.Get<TextBox>(App.Open("Form客户记帐管理"), "textBox4").Text == "是",
 				Result("Form客户记帐管理", "客户明细", (t, caption, shown) => Assert.Equal(0, t.Rows.Count)),
 				Query("Form客户记帐管理", D, D, f => App.Get<ComboBox>(f, "comboBox1").Text = "已结算"),
@@ -263,9 +253,9 @@ namespace 会员管理系统.Tests
 			Run("menu前台营业", "Form前台营业",
 				() => { App.Get<ListView>(App.Open("Form前台营业"), "listView2").Items.Cast<ListViewItem>().ToList().ForEach(x => x.Selected = x.Text == "03"); return true; },
 				() => { var f = App.Open("Form前台营业"); App.Get<ListView>(f, "listView1").Items[0].Selected = true; App.Click(f, "btntuidan"); return true; },
-				Confirm,
+				App.Ok,
 				() => { var f = App.Open("Form前台营业"); if (App.Get<ListView>(f, "listView1").Items.Count > 0) return false; f.Close(); return true; },
-				() => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, "menu退单情况统计").PerformClick()); return true; },
+				App.Menu("menu退单情况统计"),
 				() => App.Open("Form退单情况统计") != null,
 				Query("Form退单情况统计", DateTime.Today, DateTime.Today),
 				Result("Form退单情况统计", "营业退单", (t, caption, shown) => Assert.Single(t.Rows.Cast<DataRow>(), r => (string)r["商品编号"] == "T301")),

@@ -55,40 +55,20 @@ namespace 会员管理系统.Tests
 			App.Messages.Clear();
 			App.Run(new Func<bool>[] {
 				App.LogIn("123"),
-				() => { App.Open("Form生日提醒")?.Close(); App.Open("Formmaxbj")?.Close(); return App.Open("Form主界面") != null && App.Open("Form生日提醒") == null && App.Open("Formmaxbj") == null; },
-				Menu(k.Menu),
+				App.MainWindow,
+				App.Menu(k.Menu),
 				() => (f = App.Open(k.Form)) != null,
 			}.Concat(steps).Concat(new Func<bool>[] {
 				// ends the dialogs' ShowDialog (without a window manager Mono may ignore Close while it still counts a closed dialog active)
-				Do(() => { foreach (var o in Application.OpenForms.Cast<Form>().Where(o => o.Visible && o.Name != "Form主界面").ToList()) o.DialogResult = DialogResult.Cancel; }),
-				Do(() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); }),
-				() => { var c = App.Open("Formclose"); if (c == null) return false; App.Get<ComboBox>(c, "comboBox1").SelectedIndex = 0; App.Click(c, "myXPButton1"); return true; },
+				App.Do(() => { foreach (var o in Application.OpenForms.Cast<Form>().Where(o => o.Visible && o.Name != "Form主界面").ToList()) o.DialogResult = DialogResult.Cancel; }),
+				App.Do(() => { var m = App.Open("Form主界面"); App.Post(m, m.Close); }),
+				App.Exit(0),
 			}).ToArray());
-		}
-
-		static Func<bool> Menu(string item)
-		{
-			return () => { var m = App.Open("Form主界面"); App.Post(m, () => App.Get<MenuItem>(m, item).PerformClick()); return true; };
-		}
-
-		static Func<bool> Do(Action a)
-		{
-			return () => { a(); return true; };
-		}
-
-		/// <summary>Answers OK to the open message box; its text goes to App.Messages.</summary>
-		static bool Ok()
-		{
-			var m = App.Open("MessageBoxForm");
-			if (m == null) return false;
-			App.Messages.Add(App.Get<string>(m, "msgbox_text"));
-			App.Get<Button[]>(m, "buttons")[0].PerformClick();
-			return true;
 		}
 
 		static Func<bool> Click(string button)
 		{
-			return Do(() => App.Click(f, button));
+			return App.Do(() => App.Click(f, button));
 		}
 
 		/// <summary>增加, the header box, 保存, and the "added" message.</summary>
@@ -96,13 +76,13 @@ namespace 会员管理系统.Tests
 		{
 			return new Func<bool>[] {
 				Click("btnadd"),
-				Do(() => {
+				App.Do(() => {
 					var box = App.Get<Control>(f, k.Box);
 					var c = box as ComboBox;
 					if (c != null) { c.SelectedIndex = -1; c.SelectedItem = k.Value; } else box.Text = k.Value;
 					App.Click(f, "btnsave");
 				}),
-				Ok,
+				App.Ok,
 			};
 		}
 
@@ -138,7 +118,7 @@ namespace 会员管理系统.Tests
 		/// <summary>The slip's confirm button and OK to its question.</summary>
 		static Func<bool>[] Confirm(Kind k)
 		{
-			return new Func<bool>[] { Click(k.Confirm), Ok };
+			return new Func<bool>[] { Click(k.Confirm), App.Ok };
 		}
 
 		/// <summary>打印, then notes the report's header texts and lines and closes it.</summary>
@@ -234,19 +214,19 @@ namespace 会员管理系统.Tests
 			string browsed = null;
 			Form b = null;
 			Run(k, Steps(NewSlip(k), Line("S01", "10", "1"), Confirm(k), Print("Form报表退还单据"), new Func<bool>[] {
-				Do(() => { stock = Stock("S01"); dept = Stock("S01", "美发部"); App.Click(f, "btnquit"); }),
-				Menu("menu部门退还信息浏览"),
+				App.Do(() => { stock = Stock("S01"); dept = Stock("S01", "美发部"); App.Click(f, "btnquit"); }),
+				App.Menu("menu部门退还信息浏览"),
 				() => (b = App.Open("Form部门退还信息浏览")) != null,
-				Do(() => {
+				App.Do(() => {
 					var lv = App.Get<ListView>(b, "listView1");
 					lv.Items[0].Selected = true;
 					App.Call(lv, "OnClick", EventArgs.Empty);
 					browsed = lv.Items[0].SubItems[5].Text + "/" + App.Get<ListView>(b, "listView2").Items.Count;
 					App.Click(b, "btncancel");
 				}),
-				Ok,
-				Do(() => App.Click(b, "btncancel")),    // the slip is no longer in effect
-				Ok,
+				App.Ok,
+				App.Do(() => App.Click(b, "btncancel")),    // the slip is no longer in effect
+				App.Ok,
 			}));
 			Assert.Equal(17m, stock);
 			Assert.Equal(3m, dept);
@@ -283,10 +263,10 @@ namespace 会员管理系统.Tests
 			var k = Kinds[kind];
 			Reset(20, 20, 4);
 			Run(k, Steps(NewSlip(k), Line("S01", "10", "1"), new Func<bool>[] {
-				Click("btnadd1"), Pick("S01"), Ok,
-				Do(() => App.Click(App.Open("Form商品选择"), "btncancel")),
+				Click("btnadd1"), Pick("S01"), App.Ok,
+				App.Do(() => App.Click(App.Open("Form商品选择"), "btncancel")),
 				() => App.Open("Form商品选择") == null,
-			}, Line("S02", "10", "0"), new Func<bool>[] { Ok, Do(() => { App.Get<TextBox>(f, "txt数量").Text = "-1"; App.Click(f, "btnsave1"); }), Ok }));
+			}, Line("S02", "10", "0"), new Func<bool>[] { App.Ok, App.Do(() => { App.Get<TextBox>(f, "txt数量").Text = "-1"; App.Click(f, "btnsave1"); }), App.Ok }));
 			Assert.Equal(new[] { "该商品在此单据中已存在！", "商品数量输入不合法！", "商品数量输入不合法！" }, App.Messages.Skip(1));
 			Assert.Equal("S01", Db.Scalar("SELECT GROUP_CONCAT(商品编号) FROM " + k.Lines));
 		}
@@ -302,7 +282,7 @@ namespace 会员管理系统.Tests
 		{
 			var k = Kinds[kind];
 			Reset(20, 20, 4);
-			Run(k, Steps(NewSlip(k), Line("S02", "10", "1"), NewSlip(k), Line("S01", "10", "3"), Confirm(k), new Func<bool>[] { Click(k.Confirm), Ok }));
+			Run(k, Steps(NewSlip(k), Line("S02", "10", "1"), NewSlip(k), Line("S01", "10", "3"), Confirm(k), new Func<bool>[] { Click(k.Confirm), App.Ok }));
 			Assert.Equal(k.Done, App.Messages.Last());
 			Assert.Equal(20m + 3 * k.Stock, Stock("S01"));
 			Assert.Equal(4m + 3 * k.Dept, Stock("S01", "美发部"));

@@ -113,6 +113,48 @@ namespace 会员管理系统.Tests
 			return o.GetType().GetMethod(method, All).Invoke(o, args);
 		}
 
+		public static Func<bool> Do(Action a)
+		{
+			return () => { a(); return true; };
+		}
+
+		/// <summary>Closes the start-up reminders; true once the main window is open and neither is left.</summary>
+		public static bool MainWindow()
+		{
+			Open("Form生日提醒")?.Close();
+			Open("Formmaxbj")?.Close();
+			return Open("Form主界面") != null && Open("Form生日提醒") == null && Open("Formmaxbj") == null;
+		}
+
+		/// <summary>Clicks an item of the main window's menu (posted: it opens its module).</summary>
+		public static Func<bool> Menu(string item)
+		{
+			return () => { var m = Open("Form主界面"); Post(m, () => Get<MenuItem>(m, item).PerformClick()); return true; };
+		}
+
+		/// <summary>Answers OK to the open message box (a confirmation), noting its text; false when none is open.</summary>
+		public static bool Ok()
+		{
+			var m = Open("MessageBoxForm");
+			if (m == null) return false;
+			Messages.Add(Get<string>(m, "msgbox_text"));
+			Get<Button[]>(m, "buttons")[0].PerformClick();
+			return true;
+		}
+
+		/// <summary>Takes a choice of Formclose (0 quit, 1 quit and power off, 2 back up and quit, 3 back up and power off) once it is open.</summary>
+		public static Func<bool> Exit(int choice)
+		{
+			return () =>
+			{
+				var f = Open("Formclose");
+				if (f == null) return false;
+				Get<ComboBox>(f, "comboBox1").SelectedIndex = choice;
+				Click(f, "myXPButton1");
+				return true;
+			};
+		}
+
 		/// <summary>Logs in through the login form as the seeded operator.</summary>
 		public static Func<bool> LogIn(string password)
 		{
