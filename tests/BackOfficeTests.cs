@@ -99,7 +99,8 @@ namespace 会员管理系统.Tests
 		{
 			Db.Run("DELETE FROM 员工信息 WHERE 员工编号='0901'");
 			const string f = "Form员工信息";
-			string added = null, modified = null;
+			string added = null, modified = null, boxes = null;
+			int left = 0;
 			Through("menu员工信息", f,
 				App.Do(() => Press(F(f), "btnadd")),
 				App.Do(() => {
@@ -110,17 +111,25 @@ namespace 会员管理系统.Tests
 					Press(F(f), "btnsave");
 				}),
 				Saved("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号='0901'"),
-				App.Do(() => { added = Str("SELECT CONCAT(qx,' ',DATE(出生日期),' ',登录密码,' ',工资,' ',提成系数) FROM 员工信息 WHERE 员工编号='0901'"); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
+				App.Do(() => {
+					added = Str("SELECT CONCAT(qx,' ',DATE(出生日期),' ',登录密码,' ',工资,' ',提成系数) FROM 员工信息 WHERE 员工编号='0901'");
+					var g = App.Get<DataGrid>(F(f), "dataGrid1");
+					boxes = App.Get<TextBox>(F(f), "txt工资").Text + " " + g[0, 2]; // the saved row's salary; row 0000's 性别 column
+					App.Get<BindingManagerBase>(F(f), "myBind").Position = 0;
+				}),
 				Row(f, "txt编号", "0901"),
 				App.Do(() => Press(F(f), "btnmod")),
 				App.Do(() => { Text(F(f), "txt姓名", "王经理"); Text(F(f), "txt工资", "1600"); Press(F(f), "btnsave"); }),
 				Saved("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号='0901' AND 姓名='王经理'"),
-				App.Do(() => { modified = Str("SELECT CONCAT(姓名,' ',工资) FROM 员工信息 WHERE 员工编号='0901'"); Press(F(f), "btndel"); }),
+				App.Do(() => { modified = Str("SELECT CONCAT(姓名,' ',工资) FROM 员工信息 WHERE 员工编号='0901'") + " " + App.Get<TextBox>(F(f), "txt工资").Text; Press(F(f), "btndel"); }),
 				App.Ok,
-				App.CloseMessage);
+				App.CloseMessage,
+				App.Do(() => left = Shown(f)));
 			Assert.Equal(new[] { "新员工添加成功！", "员工记录修改成功！", "确实要删除该员工吗？", "员工删除成功！" }, App.Messages);
+			Assert.Equal("1500.0000 男", boxes);
+			Assert.True(left > 0);
 			Assert.Equal("111111111000000000001111111111111111110000000000000000000000011000111000000000000000000000000000000 1995-05-06 456 1500.0000 5", added);
-			Assert.Equal("王经理 1600.0000", modified);
+			Assert.Equal("王经理 1600.0000 1600.0000", modified);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号='0901'"));
 		}
 
@@ -151,7 +160,7 @@ namespace 会员管理系统.Tests
 			Db.Run("DELETE FROM 客户 WHERE 客户编号='K901'");
 			const string f = "Form客户档案";
 			string name = null;
-			int shown = 0;
+			int shown = 0, left = 0;
 			Through("menu客户档案", f,
 				App.Do(() => Press(F(f), "btnadd")),
 				App.Do(() => { Text(F(f), "txt客户编号", "K901"); Text(F(f), "txt客户名称", "东方公司"); Pick(F(f), "com记帐权", "有"); Text(F(f), "txt联系电话", "123"); Press(F(f), "btnsave"); }),
@@ -163,10 +172,12 @@ namespace 会员管理系统.Tests
 				App.CloseMessage,
 				App.Do(() => { name = Str("SELECT CONCAT(客户名称,记帐权,联系电话) FROM 客户 WHERE 客户编号='K901'"); Press(F(f), "btndel"); }),
 				App.Ok,
-				App.CloseMessage);
+				App.CloseMessage,
+				App.Do(() => left = Shown(f)));
 			Assert.Equal(new[] { "新客户添加成功！", "客户记录修改成功！", "确实要删除该客户吗？", "客户删除成功！" }, App.Messages);
 			Assert.Equal("西方公司有123", name);
 			Assert.True(shown > 0);
+			Assert.True(left > 0);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 客户 WHERE 客户编号='K901'"));
 		}
 
@@ -186,16 +197,23 @@ namespace 会员管理系统.Tests
 		}
 
 		/// <summary>Add, find, browse, modify and delete a good through Form数量商品信息 or Form计时商品信息 (same controls but the names).</summary>
-		/// <remarks>found: the goods the find lists, 0 when the grid showed no rows after the add.</remarks>
-		static void Goods(string menu, string f, string find, string browse, string category, string item, string prefix, Action<Form> fill, string price, out int found, out int browsed, out string modified)
+		/// <remarks>found: the goods the find lists, 0 when the grid showed no rows after the add; left: the rows shown after deleting another good.</remarks>
+		static void Goods(string menu, string f, string find, string browse, string category, string item, string prefix, string code, Action<Form> fill, string price, out int found, out int browsed, out string modified, out int left)
 		{
-			int fo = 0, br = 0, sh = 0;
-			string mo = null;
+			int fo = 0, br = 0, sh = 0, le = 0;
+			string mo = null, other = prefix.Substring(0, 2) + "99999";
+			Db.Run("INSERT INTO 数量商品(商品编号,商品名称,商品分类) VALUES (@p0,'测试其它',@p1)", other, f.Substring(4, 4));
 			Through(menu, f,
 				App.Do(() => Press(F(f), "btnadd")),
 				App.Do(() => { Pick(F(f), category, item); fill(F(f)); Press(F(f), "btnsave"); }),
 				() => { App.CloseMessage(); return Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品编号=@p0", prefix + "0001") == 1; },
-				App.Do(() => { sh = Shown(f); Press(F(f), "btnfind"); }),
+				App.Do(() => { sh = Shown(f); App.Get<BindingManagerBase>(F(f), "myBind").Position = 0; }),
+				// the other good deleted while the grid lists the goods
+				Row(f, code, other),
+				App.Do(() => Press(F(f), "btndel")),
+				App.Ok,
+				App.CloseMessage,
+				App.Do(() => { le = Shown(f); Press(F(f), "btnfind"); }),
 				() => { var d = F(find); if (d == null) return false; Text(d, "txtname", "测试"); Press(d, "btnfind"); return true; },
 				() => {
 					if (F(find) != null) return false;
@@ -210,7 +228,7 @@ namespace 会员管理系统.Tests
 				App.Do(() => { mo = Str("SELECT CONCAT(商品分类,'/',零售价) FROM 数量商品 WHERE 商品编号=@p0", prefix + "0001"); Press(F(f), "btndel"); }),
 				App.Ok,
 				App.CloseMessage);
-			found = sh > 0 ? fo : 0; browsed = br; modified = mo;
+			found = sh > 0 ? fo : 0; browsed = br; modified = mo; left = le;
 		}
 
 		// J17
@@ -218,14 +236,15 @@ namespace 会员管理系统.Tests
 		public void QuantityGoodAddFindBrowseModifyDelete()
 		{
 			Db.Run("DELETE FROM 数量商品 WHERE 商品编号 LIKE '101%' OR 商品名称 LIKE '%测试%'");
-			int found, browsed; string modified;
-			Goods("menu数量商品信息", "Form数量商品信息", "Form数量商品查找", "Form数量商品浏览", "com商品类别", "洗护用品", "101", f => {
+			int found, browsed, left; string modified;
+			Goods("menu数量商品信息", "Form数量商品信息", "Form数量商品查找", "Form数量商品浏览", "com商品类别", "洗护用品", "101", "txt商品编号", f => {
 				Text(f, "txt商品名称", "测试洗发水"); Text(f, "txt计量单位", "瓶"); Text(f, "txt零售价", "20"); Text(f, "txt会员价", "18"); Text(f, "txt成本价", "10");
-			}, "txt零售价", out found, out browsed, out modified);
+			}, "txt零售价", out found, out browsed, out modified, out left);
 			Assert.Equal(1, found);
+			Assert.True(left > 0);
 			Assert.Equal(1, browsed);
 			Assert.Equal("数量商品/99.0000", modified);
-			Assert.Equal(new[] { "商品记录修改成功！", "确实要删除该商品吗？", "商品删除成功！" }, App.Messages);
+			Assert.Equal(new[] { "确实要删除该商品吗？", "商品删除成功！", "商品记录修改成功！", "确实要删除该商品吗？", "商品删除成功！" }, App.Messages);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品编号='1010001'"));
 		}
 
@@ -234,14 +253,15 @@ namespace 会员管理系统.Tests
 		public void TimedGoodAddFindBrowseModifyDelete()
 		{
 			Db.Run("DELETE FROM 数量商品 WHERE 商品编号 LIKE '201%' OR 商品名称 LIKE '%测试%'");
-			int found, browsed; string modified;
-			Goods("menu计时商品信息", "Form计时商品信息", "Form计时商品查找", "Form计时商品浏览", "com品项类别", "美发项目", "201", f => {
+			int found, browsed, left; string modified;
+			Goods("menu计时商品信息", "Form计时商品信息", "Form计时商品查找", "Form计时商品浏览", "com品项类别", "美发项目", "201", "txt品项编号", f => {
 				Text(f, "txt品项名称", "测试剪发"); Pick(f, "com计量单位", "小时"); Text(f, "txt正常售价", "30"); Text(f, "txt会员价", "25");
-			}, "txt正常售价", out found, out browsed, out modified);
+			}, "txt正常售价", out found, out browsed, out modified, out left);
 			Assert.Equal(1, found);
+			Assert.True(left > 0);
 			Assert.Equal(1, browsed);
 			Assert.Equal("计时商品/99.0000", modified);
-			Assert.Equal(new[] { "新品项添加成功！", "品项记录修改成功！", "确实要删除该品项吗？", "品项删除成功！" }, App.Messages);
+			Assert.Equal(new[] { "新品项添加成功！", "确实要删除该品项吗？", "品项删除成功！", "品项记录修改成功！", "确实要删除该品项吗？", "品项删除成功！" }, App.Messages);
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品编号='2010001'"));
 		}
 
@@ -301,8 +321,9 @@ namespace 会员管理系统.Tests
 		public void ExpenseAddListModifyDelete()
 		{
 			Db.Run("DELETE FROM m_out WHERE ccr LIKE '测试%'");
+			Db.Run("INSERT INTO m_out(leibie,shijian,zcje,ccr) VALUES ('税金',NOW(),1,'测试李四')");
 			const string f = "Form费用支出";
-			int listed = 0; // today's list, in the grid
+			int listed = 0, left = 0; // today's list, in the grid
 			string row = null;
 			Through("menu费用支出", f,
 				App.Do(() => Press(F(f), "btnadd")),
@@ -315,11 +336,14 @@ namespace 会员管理系统.Tests
 				App.CloseMessage,
 				App.Do(() => { row = Str("SELECT CONCAT(leibie,'/',zcje,'/',czr,'/',DATE(shijian)=CURDATE()) FROM m_out WHERE ccr='测试张三'"); Press(F(f), "btndel"); }),
 				App.Ok,
-				App.CloseMessage);
+				App.CloseMessage,
+				App.Do(() => left = Shown(f)));
 			Assert.Equal(new[] { "金额输入不合法！", "支出记录添加成功！", "支出记录修改成功！", "确实要删除该支出记录吗？", "费用支出记录删除成功！" }, App.Messages);
 			Assert.Equal(1, listed);
 			Assert.Equal("工资/200.0000/管理员/1", row);
-			Assert.Equal(0, Count("SELECT COUNT(*) FROM m_out WHERE ccr LIKE '测试%'"));
+			Assert.True(left > 0);
+			Assert.Equal("测试李四", Str("SELECT GROUP_CONCAT(ccr) FROM m_out WHERE ccr LIKE '测试%'"));
+			Db.Run("DELETE FROM m_out WHERE ccr LIKE '测试%'");
 		}
 
 		// J26
@@ -356,16 +380,17 @@ namespace 会员管理系统.Tests
 					var g = App.Get<DataGrid>(b, "dataGrid1");
 					caption = g.CaptionText;
 					member = string.Join(",", ((DataTable)g.DataSource).Rows.Cast<DataRow>().Select(r => r["会员名"]));
-					b.Close();
+					App.Key(g, Keys.Escape); // the grid has the focus
 					return true;
 				},
 				() => {
 					var m = App.Open("Formmaxbj");
 					if (m == null) return false;
 					good = string.Join(",", ((DataTable)App.Get<DataGrid>(m, "dataGrid1").DataSource).Rows.Cast<DataRow>().Select(r => r["商品名称"]));
-					m.Close();
+					App.Key(App.Get<DataGrid>(m, "dataGrid1"), Keys.Enter);
 					return true;
 				},
+				() => App.Open("Formmaxbj") == null,
 				Quit()[0], Quit()[1]);
 			Db.Run("DELETE FROM 会员信息 WHERE 卡号='89999999'");
 			Db.Run("DELETE FROM 数量商品 WHERE 商品编号='1019903'");

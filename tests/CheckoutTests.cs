@@ -228,17 +228,20 @@ namespace 会员管理系统.Tests
 					"VALUES ('01',@p0,'2001-01-01 10:00:00',@p1,@p2,@p3,@p2*@p3,@p2*@p3,98.5,48.5,50,'管理员','')", lsh, l[0], l[1], l[2]);
 			Db.Run("UPDATE slhy_config.POS SET 打印机='b'");
 			string caption = null, raw = null;
+			int rows = 0;
 			var before = RawFiles();
 			Form h = null;
 			Run(new[] { App.Menu("menu历史结帐单据"), () => (h = App.Open("Form历史结帐单据")) != null }, new Func<bool>[] {
 				() => { App.Get<TextBox>(h, "textBox1").Text = "20010101%"; App.Click(h, "btnfind"); return true; },
-				() => { caption = App.Get<DataGrid>(h, "dataGrid1").CaptionText; App.Get<TextBox>(h, "textBox1").Text = lsh; App.Click(h, "btnprint"); return true; },
+				() => { caption = App.Get<DataGrid>(h, "dataGrid1").CaptionText; App.Get<TextBox>(h, "textBox1").Text = lsh; App.Click(h, "btnfind"); return true; },
+				() => { rows = App.Get<DataGrid>(h, "dataGrid1").VisibleRowCount; App.Click(h, "btnprint"); return true; },
 				Receipt,
 				() => { Db.Run("UPDATE slhy_config.POS SET 打印机='a'"); App.Click(h, "btnprint"); return true; },
 				() => { var f = RawFiles().Except(before).SingleOrDefault(); if (f == null) return false; raw = File.ReadAllText(f); return true; },
 			});
 			Db.Run("UPDATE slhy_config.POS SET 打印机='b'");
 			Assert.Equal("查询结果：合计金额为98.50元。", caption);
+			Assert.Equal(2, rows); // the second search lists the bill's lines too
 			Assert.Contains("应付：98.50", receipt);
 			Assert.Contains("实付：98.50", receipt);
 			Assert.Contains("找零：0.00", receipt);
@@ -250,13 +253,18 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void PaymentShortOfTheDueIsRefused()
+		public void PaymentShortOfTheDueIsRefusedThenACorrectedOneChecksOut()
 		{
 			Bill();
-			AtCheckout(Tick("checkBox8"), Dialog("Form结帐现金券", "btnok", "txt付款金额", "50"), () => App.Open("Form结帐现金券") == null, End(), App.CloseMessage);
+			int left = 0;
+			AtCheckout(Tick("checkBox8"), Dialog("Form结帐现金券", "btnok", "txt付款金额", "50"), () => App.Open("Form结帐现金券") == null,
+				// refused on Enter, then corrected with cash and checked out with a click on 结帐
+				() => { App.Post(co, () => App.Call(co, "Form前台结帐_KeyDown", co, new KeyEventArgs(Keys.Enter))); return true; }, App.CloseMessage,
+				() => { left = Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM 营业 WHERE 前台编号=@p0", Desk)); return true; },
+				Tick("checkBox4"), Dialog("Form结帐现金付款", "btnok", "txt付款金额", "100"), () => App.Open("Form结帐现金付款") == null, End(), Receipt);
 			Assert.Equal("付款金额少于应付金额！", App.Messages.Single());
-			Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM 营业 WHERE 前台编号=@p0", Desk)));
-			Assert.Equal("使用", Db.Scalar("SELECT 状态 FROM 前台信息 WHERE 编号=@p0", Desk));
+			Assert.Equal(2, left);
+			AssertCheckedOut(2);
 		}
 
 		[Fact]

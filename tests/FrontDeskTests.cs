@@ -255,6 +255,26 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
+		public void DeleteWithNoLineSelectedKeepsTheOrderDialogAndItsLines()
+		{
+			Reset();
+			string kept = null;
+			Run(FrontDesk("02").Concat(AddOrder()).Concat(new Func<bool>[] {
+				Enter("9000001", "1", ""),
+				Added(1),
+				() => {
+					var list = App.Get<ListView>(jd, "listView2");
+					list.SelectedItems.Clear();
+					App.Key(list, Keys.Delete);
+					return true;
+				},
+				() => { kept = (App.Open("Form加单") != null) + " " + App.Get<ListView>(jd, "listView2").Items.Count; return true; },
+			}).ToArray());
+			Assert.Equal("True 1", kept);
+			Assert.Equal(1L, One("SELECT COUNT(*) FROM 营业 WHERE 前台编号='02'"));
+		}
+
+		[Fact]
 		public void OrderWithoutGoodsIsNotSaved()
 		{
 			Reset();

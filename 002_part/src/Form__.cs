@@ -706,7 +706,7 @@ namespace 会员管理系统
 
 		private void listView2_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyCode==Keys.Delete && listView2.Items.Count>0)
+			if(e.KeyCode==Keys.Delete && listView2.SelectedItems.Count>0)
 			{
 				//删除加单内容
 				SqlCommand cmd5;

@@ -684,7 +684,7 @@ namespace 会员管理系统
 				System.Windows.Forms.DataGridTextBoxColumn mytxt2=new System.Windows.Forms.DataGridTextBoxColumn();
 				mytxt2.NullText="";mytxt2.HeaderText="员工姓名";mytxt2.MappingName="姓名";
 				System.Windows.Forms.DataGridTextBoxColumn mytxt4=new System.Windows.Forms.DataGridTextBoxColumn();
-				mytxt4.NullText="";mytxt4.HeaderText="姓别";mytxt4.MappingName="姓别";
+				mytxt4.NullText="";mytxt4.HeaderText="姓别";mytxt4.MappingName="性别";
 				System.Windows.Forms.DataGridTextBoxColumn mytxt5=new System.Windows.Forms.DataGridTextBoxColumn();
 				mytxt5.NullText="";mytxt5.HeaderText="工作电话";mytxt5.MappingName="工作电话";
 				System.Windows.Forms.DataGridTextBoxColumn mytxt6=new System.Windows.Forms.DataGridTextBoxColumn();
@@ -878,6 +878,7 @@ namespace 会员管理系统
                         da.AcceptChanges();
 
                         MessageBox.Show("员工删除成功！", "消息框标题", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        dataGrid1.DataSource = null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
                         da.Clear();
                         adapter.Fill(da, "员工信息");
                         DataBinding();
@@ -1078,9 +1079,6 @@ namespace 会员管理系统
 						dataGrid1.DataSource=da.Tables["员工信息"];
 						conn.Close();
 
-						DataBinding();
-                        if (myBind.Count > 1) { myBind.Position = myBind.Count - 1; }
-
                         //记录日志
                         string syslog = "INSERT INTO 系统日志(时间,系统日志) VALUES (@time, @log) ";
                         string logText = "添加新员工信息。时间：" + System.DateTime.Now.ToLongDateString() + System.DateTime.Now.ToLongTimeString() + "。操作人员姓名： " + ID;
@@ -1120,6 +1118,9 @@ namespace 会员管理系统
 						btndel.Enabled=true;
 						btnmod.Enabled=true;
 						btnquit.Enabled=true;
+						//字段禁用后再绑定，同修改
+						DataBinding();
+                        if (myBind.Count > 1) { myBind.Position = myBind.Count - 1; }
 
                         System.Data.SqlClient.SqlCommand mydd = conn.CreateCommand();
                         mydd.CommandText = "SELECT COUNT(*)FROM 员工信息";
@@ -1243,8 +1244,6 @@ namespace 会员管理系统
 						da.Clear();
 						adapter.Fill(da,"员工信息");
 						dataGrid1.DataSource=da.Tables["员工信息"];
-						DataBinding();
-						myBind.Position=nowPosition;
 
                         //记录日志
                         string syslog = "INSERT INTO 系统日志(时间,系统日志) VALUES (@time, @log) ";
@@ -1283,6 +1282,9 @@ namespace 会员管理系统
 						btndel.Enabled=true;
 						btnmod.Enabled=true;
 						btnquit.Enabled=true;
+						//字段禁用后再绑定：启用时绑定值的改变会移动焦点（com工作级别_SelectedValueChanged等），把未刷新的文本框验证写入当前行
+						DataBinding();
+						myBind.Position=nowPosition;
 						dataGrid1.Refresh();
 
 					}

@@ -236,7 +236,7 @@ namespace 会员管理系统
             // 
             this.dateTimePicker1.CalendarMonthBackground = System.Drawing.Color.White;
             this.dateTimePicker1.Enabled = false;
-            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;//无CustomFormat的Custom在.NET中按短日期显示，Mono什么也不画
             this.dateTimePicker1.Location = new System.Drawing.Point(66, 59);
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.Size = new System.Drawing.Size(86, 21);
@@ -499,6 +499,7 @@ namespace 会员管理系统
 					da.Tables["m_out"].Rows[myBind.Position].Delete();
 					da.AcceptChanges();
 					MessageBox.Show("费用支出记录删除成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da.Clear() ;
 					adapter.Fill(da,"m_out");
 					DataBinding();

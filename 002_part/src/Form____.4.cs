@@ -10,9 +10,6 @@ namespace 会员管理系统
 		#region btneout
 		private void btnend_Click(object sender, System.EventArgs e)
 		{
-			// The button is disabled before validation so the checkout cannot start twice. This
-			// method never enables it again, even when a check below fails.
-			btnend.Enabled=false;
 			decimal dprs11=0; //付款金额
 
 			// All seven payment boxes must hold numbers; Convert.ToDecimal throws on empty or
@@ -30,6 +27,9 @@ namespace 会员管理系统
 				MessageBox.Show ("应付金额不等于付款金额加找零金额！","信息提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 			else
 			{
+				// The button is disabled once the checks pass, so the checkout cannot start twice;
+				// a refused payment leaves it enabled.
+				btnend.Enabled=false;
 				SqlCommand cmd=conn.CreateCommand();
 				conn.Open();
 		

@@ -78,6 +78,7 @@ namespace 会员管理系统
 			this.dataGrid1.Size = new System.Drawing.Size(639, 373);
 			this.dataGrid1.TabIndex = 1;
 			this.dataGrid1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGrid1_KeyDown);
+			this.dataGrid1.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs e) { e.IsInputKey = e.KeyCode == Keys.Escape; };//Mono的DataGrid在KeyDown之前吞掉Escape
 			// 
 			// da
 			// 

@@ -694,6 +694,7 @@ namespace 会员管理系统
 							// adapter maps 支存金额 to a column named 取款金额 for display.
 							adapter2.SelectCommand.Parameters[0].Value=this.txt刷卡.Text;
 							adapter2.SelectCommand.Parameters[1].Value="取款";
+							this.dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 							da2.Clear();
 							this.adapter2.Fill(da2);
 							this.dataGrid1.DataSource=da2.Tables["会员支存"];

@@ -741,6 +741,7 @@ namespace 会员管理系统
 					da1.AcceptChanges();
 					MessageBox.Show("品项删除成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					// Reload so the grid and the item count match the database after the delete.
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da1.Clear();
 					adapter1.Fill(da1,"数量商品");
 					DataBinding();

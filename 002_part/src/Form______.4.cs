@@ -343,6 +343,7 @@ namespace 会员管理系统
 			adapter.SelectCommand.Parameters[0].Value=textBox1.Text ; 
 			// Fill appends rows, so without Clear the table and the total would grow on every
 			// search.
+			dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 			da.Clear();
 			adapter.Fill(da,"历史营业");
 

@@ -848,6 +848,7 @@ namespace 会员管理系统
 					da1.Tables["数量商品"].Rows[myBind.Position].Delete(); 
 					da1.AcceptChanges();
 					MessageBox.Show("商品删除成功！","消息框标题",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da1.Clear();
 					adapter1.Fill(da1,"数量商品");
 					DataBinding();

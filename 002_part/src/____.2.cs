@@ -24,11 +24,9 @@ namespace 会员管理系统
 
             if (e.KeyCode == Keys.Enter)
             {
-                // The click fires first and the button is disabled only afterwards. Disabling
-                // first would stop PerformClick from raising the click at all. Once disabled,
-                // further Enter presses do not trigger it again.
+                // The click disables the button once a checkout starts; PerformClick does nothing
+                // on a disabled button, so further Enter presses do not trigger it again.
                 btnend.PerformClick();
-                btnend.Enabled = false;
             }
             //计次卡消费
             if (e.KeyCode == Keys.F2 && jckh == "")

@@ -629,6 +629,7 @@ namespace 会员管理系统
 					da.AcceptChanges();
                     MessageBox.Show("客户删除成功！", "消息框标题", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					//刷新数据
+					dataGrid1.DataSource=null;//Mono的DataGrid在清空后重新填充时不再显示行，先解除绑定，填充后再绑定
 					da.Clear();
 					adapter.Fill(da,"客户");
 					DataBinding();

@@ -103,6 +103,16 @@ namespace 会员管理系统.Tests
 			Post(b, b.PerformClick);
 		}
 
+		/// <summary>Queues a key press (WM_KEYDOWN) for the control in Mono's message queue, where the X server's key presses arrive,
+		/// so the message loop pre-processes and dispatches it as it does a user's.</summary>
+		public static void Key(Control c, Keys key)
+		{
+			var xplatui = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+			var msg = xplatui.Assembly.GetType("System.Windows.Forms.Msg");
+			xplatui.GetMethod("PostMessage", All, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+				.Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, 0x100), (IntPtr)(int)key, IntPtr.Zero });
+		}
+
 		public static void Post(Control c, Action a)
 		{
 			c.BeginInvoke(a);
