@@ -256,14 +256,14 @@ namespace 会员管理系统.Tests
 		public void PaymentShortOfTheDueIsRefusedThenACorrectedOneChecksOut()
 		{
 			Bill();
-			int left = 0;
+			string left = null;
 			AtCheckout(Tick("checkBox8"), Dialog("Form结帐现金券", "btnok", "txt付款金额", "50"), () => App.Open("Form结帐现金券") == null,
 				// refused on Enter, then corrected with cash and checked out with a click on 结帐
 				() => { App.Post(co, () => App.Call(co, "Form前台结帐_KeyDown", co, new KeyEventArgs(Keys.Enter))); return true; }, App.CloseMessage,
-				() => { left = Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM 营业 WHERE 前台编号=@p0", Desk)); return true; },
+				() => { left = Db.Scalar("SELECT COUNT(*) FROM 营业 WHERE 前台编号=@p0", Desk) + " " + Db.Scalar("SELECT 状态 FROM 前台信息 WHERE 编号=@p0", Desk); return true; },
 				Tick("checkBox4"), Dialog("Form结帐现金付款", "btnok", "txt付款金额", "100"), () => App.Open("Form结帐现金付款") == null, End(), Receipt);
 			Assert.Equal("付款金额少于应付金额！", App.Messages.Single());
-			Assert.Equal(2, left);
+			Assert.Equal("2 使用", left); // the refused payment left the bill and the desk as they were
 			AssertCheckedOut(2);
 		}
 
