@@ -157,7 +157,8 @@ namespace 会员管理系统.Tests
 		[Fact]
 		public void CustomerAddModifyDelete()
 		{
-			Db.Run("DELETE FROM 客户 WHERE 客户编号='K901'");
+			Db.Run("DELETE FROM 客户 WHERE 客户编号 IN ('K901','K903')");
+			Db.Run("INSERT INTO 客户(客户编号,客户名称) VALUES ('K903','测试其它')"); // still listed after K901 is deleted
 			const string f = "Form客户档案";
 			string name = null;
 			int shown = 0, left = 0;
@@ -174,6 +175,7 @@ namespace 会员管理系统.Tests
 				App.Ok,
 				App.CloseMessage,
 				App.Do(() => left = Shown(f)));
+			Db.Run("DELETE FROM 客户 WHERE 客户编号='K903'");
 			Assert.Equal(new[] { "新客户添加成功！", "客户记录修改成功！", "确实要删除该客户吗？", "客户删除成功！" }, App.Messages);
 			Assert.Equal("西方公司有123", name);
 			Assert.True(shown > 0);
