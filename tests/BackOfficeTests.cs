@@ -382,14 +382,18 @@ namespace 会员管理系统.Tests
 					var g = App.Get<DataGrid>(b, "dataGrid1");
 					caption = g.CaptionText;
 					member = string.Join(",", ((DataTable)g.DataSource).Rows.Cast<DataRow>().Select(r => r["会员名"]));
-					App.Key(g, Keys.Escape); // the grid has the focus
+					var f = App.Focused(b);
+					if (f == null || f == g) return false; // a real press goes to the cell's edit box once it holds the focus
+					App.Key(f, Keys.Escape);
 					return true;
 				},
 				() => {
 					var m = App.Open("Formmaxbj");
 					if (m == null) return false;
 					good = string.Join(",", ((DataTable)App.Get<DataGrid>(m, "dataGrid1").DataSource).Rows.Cast<DataRow>().Select(r => r["商品名称"]));
-					App.Key(App.Get<DataGrid>(m, "dataGrid1"), Keys.Enter);
+					var f = App.Focused(m);
+					if (f == null || f == App.Get<DataGrid>(m, "dataGrid1")) return false;
+					App.Key(f, Keys.Enter);
 					return true;
 				},
 				() => App.Open("Formmaxbj") == null,

@@ -534,7 +534,7 @@ namespace 会员管理系统
             this.label16.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(134)));
             this.label16.Location = new System.Drawing.Point(410, 17);
             this.label16.Name = "label16";
-            this.label16.Size = new System.Drawing.Size(24, 16);
+            this.label16.Size = new System.Drawing.Size(24, 18);
             this.label16.TabIndex = 67;
             this.label16.Text = "%";
             // 

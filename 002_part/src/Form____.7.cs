@@ -78,7 +78,6 @@ namespace 会员管理系统
 			this.dataGrid1.Size = new System.Drawing.Size(639, 373);
 			this.dataGrid1.TabIndex = 1;
 			this.dataGrid1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGrid1_KeyDown);
-			this.dataGrid1.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs e) { e.IsInputKey = e.KeyCode == Keys.Escape; };//Mono的DataGrid在KeyDown之前吞掉Escape
 			// 
 			// da
 			// 
@@ -192,6 +191,12 @@ namespace 会员管理系统
 		{
             if(e.KeyCode==System.Windows.Forms.Keys.Escape )
             {this.Close();}
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)//Mono的DataGrid及其编辑框在KeyDown之前吞掉Escape
+		{
+			Form生日提醒_KeyDown(this,new KeyEventArgs(keyData));
+			return base.ProcessCmdKey(ref msg,keyData);
 		}
 
 		private void dataGrid1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

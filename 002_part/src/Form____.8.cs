@@ -505,7 +505,6 @@ namespace 会员管理系统
             // comboBox1
             // 
             this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox1.ItemHeight = 12;
             this.comboBox1.Items.AddRange(new object[] {
             "所有",
             "正常",

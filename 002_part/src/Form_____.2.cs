@@ -382,7 +382,7 @@ namespace 会员管理系统
 			this.label1.ForeColor = System.Drawing.Color.Black;
 			this.label1.Location = new System.Drawing.Point(104, 20);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(72, 16);
+			this.label1.Size = new System.Drawing.Size(72, 18);
 			this.label1.TabIndex = 5;
 			this.label1.Text = "请刷卡：";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.TopRight;
@@ -417,7 +417,7 @@ namespace 会员管理系统
 			this.label13.ForeColor = System.Drawing.Color.Black;
 			this.label13.Location = new System.Drawing.Point(119, 338);
 			this.label13.Name = "label13";
-			this.label13.Size = new System.Drawing.Size(16, 16);
+			this.label13.Size = new System.Drawing.Size(16, 19);
 			this.label13.TabIndex = 32;
 			this.label13.Text = "￥";
 			// 

@@ -153,7 +153,7 @@ namespace 会员管理系统
 			this.label14.ForeColor = System.Drawing.Color.Black;
 			this.label14.Location = new System.Drawing.Point(88, 380);
 			this.label14.Name = "label14";
-			this.label14.Size = new System.Drawing.Size(16, 16);
+			this.label14.Size = new System.Drawing.Size(16, 19);
 			this.label14.TabIndex = 34;
 			this.label14.Text = "￥";
 			// 
@@ -176,7 +176,7 @@ namespace 会员管理系统
 			this.label12.ForeColor = System.Drawing.Color.Black;
 			this.label12.Location = new System.Drawing.Point(24, 381);
 			this.label12.Name = "label12";
-			this.label12.Size = new System.Drawing.Size(80, 16);
+			this.label12.Size = new System.Drawing.Size(80, 18);
 			this.label12.TabIndex = 32;
 			this.label12.Text = "取款金额：";
 			// 
@@ -453,7 +453,7 @@ namespace 会员管理系统
 			this.label1.ForeColor = System.Drawing.Color.Black;
 			this.label1.Location = new System.Drawing.Point(104, 16);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(64, 16);
+			this.label1.Size = new System.Drawing.Size(64, 18);
 			this.label1.TabIndex = 2;
 			this.label1.Text = "请刷卡：";
 			// 

@@ -416,7 +416,6 @@ namespace 会员管理系统
 			// 
 			this.com商品类别.BackColor = System.Drawing.Color.White;
 			this.com商品类别.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.com商品类别.ItemHeight = 12;
 			this.com商品类别.Location = new System.Drawing.Point(96, 30);
 			this.com商品类别.Name = "com商品类别";
 			this.com商品类别.Size = new System.Drawing.Size(112, 20);

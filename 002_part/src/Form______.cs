@@ -409,7 +409,7 @@ namespace 会员管理系统
             this.label1.ForeColor = System.Drawing.Color.Black;
             this.label1.Location = new System.Drawing.Point(96, 20);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(72, 16);
+            this.label1.Size = new System.Drawing.Size(72, 18);
             this.label1.TabIndex = 41;
             this.label1.Text = "请刷卡：";
             // 
@@ -443,7 +443,7 @@ namespace 会员管理系统
             this.label13.ForeColor = System.Drawing.Color.Black;
             this.label13.Location = new System.Drawing.Point(78, 320);
             this.label13.Name = "label13";
-            this.label13.Size = new System.Drawing.Size(16, 16);
+            this.label13.Size = new System.Drawing.Size(16, 19);
             this.label13.TabIndex = 47;
             this.label13.Text = "￥";
             // 
@@ -501,7 +501,7 @@ namespace 会员管理系统
             this.label17.ForeColor = System.Drawing.Color.Black;
             this.label17.Location = new System.Drawing.Point(304, 320);
             this.label17.Name = "label17";
-            this.label17.Size = new System.Drawing.Size(16, 16);
+            this.label17.Size = new System.Drawing.Size(16, 19);
             this.label17.TabIndex = 47;
             this.label17.Text = "￥";
             // 
@@ -524,7 +524,7 @@ namespace 会员管理系统
             this.label18.ForeColor = System.Drawing.Color.Black;
             this.label18.Location = new System.Drawing.Point(78, 370);
             this.label18.Name = "label18";
-            this.label18.Size = new System.Drawing.Size(16, 16);
+            this.label18.Size = new System.Drawing.Size(16, 19);
             this.label18.TabIndex = 47;
             this.label18.Text = "￥";
             // 

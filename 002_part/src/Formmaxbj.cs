@@ -69,7 +69,6 @@ namespace 会员管理系统
             this.dataGrid1.Size = new System.Drawing.Size(522, 333);
             this.dataGrid1.TabIndex = 5;
             this.dataGrid1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGrid1_KeyDown);
-            this.dataGrid1.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs e) { e.IsInputKey = e.KeyCode == Keys.Enter; };//Mono的DataGrid在KeyDown之前吞掉Enter
             // 
             // Formmaxbj
             // 
@@ -161,6 +160,12 @@ namespace 会员管理系统
 		{
 			if(e.KeyCode==Keys.Enter)//按“回车”则关闭窗口
 				this.Close();
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)//Mono的DataGrid及其编辑框在KeyDown之前吞掉Enter
+		{
+			Formmaxbj_KeyDown(this,new KeyEventArgs(keyData));
+			return base.ProcessCmdKey(ref msg,keyData);
 		}
 
 		/// <summary>

@@ -113,6 +113,14 @@ namespace 会员管理系统.Tests
 				.Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, 0x100), (IntPtr)(int)key, IntPtr.Zero });
 		}
 
+		/// <summary>The control in c that holds the keyboard focus, or null.</summary>
+		public static Control Focused(Control c)
+		{
+			if (c.Focused) return c;
+			foreach (Control k in c.Controls) { var f = Focused(k); if (f != null) return f; }
+			return null;
+		}
+
 		public static void Post(Control c, Action a)
 		{
 			c.BeginInvoke(a);
