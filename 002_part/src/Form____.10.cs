@@ -891,7 +891,7 @@ namespace 会员管理系统
                         conn.Close();
                         dataGrid1.CaptionText = "员工总数：" + rr + "人";
                         dataGrid1.DataSource = da.Tables["员工信息"];
-                        dataGrid1.CurrentRowIndex = 0;
+                        dataGrid1.CurrentRowIndex = Math.Max(myBind.Position, 0);
                         dataGrid1.Refresh();
 
                         //记录日志

@@ -506,7 +506,7 @@ namespace 会员管理系统
 				
 					myBind.Position=nowPosition;
 					dataGrid1.DataSource =this.da.Tables["m_out"];
-					dataGrid1.CurrentRowIndex=0;
+					dataGrid1.CurrentRowIndex=Math.Max(myBind.Position,0);
 
 					//保存系统日志
 					strSQL="INSERT INTO 系统日志(时间,系统日志) VALUES (@shijian,@rizhi) ";

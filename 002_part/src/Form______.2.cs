@@ -747,7 +747,7 @@ namespace 会员管理系统
 					DataBinding();
 					myBind.Position=nowPosition;
 					dataGrid1.DataSource=this.da1.Tables["数量商品"];
-					dataGrid1.CurrentRowIndex=0;
+					dataGrid1.CurrentRowIndex=Math.Max(myBind.Position,0);
 					dataGrid1.Refresh();
 					SqlCommand mycommand4=conn.CreateCommand();
 					mycommand4.CommandText="SELECT COUNT(*)FROM 数量商品 WHERE 商品分类='计时商品'";

@@ -853,7 +853,7 @@ namespace 会员管理系统
 					DataBinding();
 					myBind.Position =nowPosition;
 					dataGrid1.DataSource=da1.Tables["数量商品"];
-					dataGrid1.CurrentRowIndex=0;
+					dataGrid1.CurrentRowIndex=Math.Max(myBind.Position,0);
 					dataGrid1.Refresh ();
 					SqlCommand count=conn.CreateCommand();
 					count.CommandText="SELECT COUNT(*)FROM 数量商品 WHERE 商品分类='数量商品'";

@@ -644,7 +644,7 @@ namespace 会员管理系统
 	
 					dataGrid1.DataSource= da.Tables["客户"];
 					// After a delete the grid selection returns to the first row.
-					dataGrid1.CurrentRowIndex=0;
+					dataGrid1.CurrentRowIndex=Math.Max(myBind.Position,0);
 					dataGrid1.Refresh();
 					//添加日志表
 					string SqlText2= "INSERT INTO 系统日志(时间,系统日志) VALUES (@time, @log) ";
