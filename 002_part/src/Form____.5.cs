@@ -356,7 +356,7 @@ namespace 会员管理系统
                 //检验是否有记帐权限
                 SqlCommand cmd = conn.CreateCommand();
                 // The permission is the single character at position 75 of qx for the employee
-                // whose 姓名 equals ID. Only the exact string "0" refuses.
+                // whose 姓名 equals ID. "0", an empty value or no matching row refuses.
                 cmd.CommandText = "SELECT SUBSTRING(qx,75,1) FROM 员工信息 WHERE 姓名=@姓名";
                 // With a parameter size of 10, a longer value in ID is cut to 10 characters when
                 // sent.
@@ -370,7 +370,7 @@ namespace 会员管理系统
                 conn.Close();
                 // The check runs before both branches, so an operator refused here can neither add
                 // nor remove an account payment.
-                if (jzxffk1 == "0")//为0表示没有记帐付款的权利
+                if (string.IsNullOrEmpty(jzxffk1) || jzxffk1 == "0")//为0表示没有记帐付款的权利
                 {
                     MessageBox.Show("对不起，您没有记帐权限！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }

@@ -297,9 +297,10 @@ namespace 会员管理系统
             if (e.KeyCode == Keys.NumPad5 && jzxffk == "1")
             {
                 SqlCommand cmd4 = conn.CreateCommand();
-                // Reads a single character of qx for the employee whose 姓名 equals ID. The value
-                // "0" refuses on-account payment before any amount is checked. The check runs on
-                // every NumPad5 press, including the press that would undo an on-account payment.
+                // Reads a single character of qx for the employee whose 姓名 equals ID. "0", an
+                // empty value or no matching row refuses on-account payment before any amount is
+                // checked. The check runs on every NumPad5 press, including the press that would
+                // undo an on-account payment.
                 cmd4.CommandText = "SELECT SUBSTRING(qx,75,1) FROM 员工信息 WHERE 姓名=@姓名";
                 cmd4.Parameters.Add(new SqlParameter("@姓名", System.Data.SqlDbType.VarChar, 10, "姓名"));
                 // conn must be closed on entry, because SqlConnection.Open on an open connection
@@ -311,7 +312,7 @@ namespace 会员管理系统
                 conn.Close();
                 // The permission check comes first, so a refused user can neither add nor remove
                 // the on-account amount.
-                if (x1 == "0")
+                if (string.IsNullOrEmpty(x1) || x1 == "0")
                     MessageBox.Show("对不起，您没有记帐权限！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else if (checkBox6.Checked == false)
                 {
