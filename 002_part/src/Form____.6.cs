@@ -629,6 +629,7 @@ namespace 会员管理系统
 						// Find searches only the rows loaded at Load (stocked products), not the
 						// rows now shown in the list.
 						System.Data.DataRow dr=dts.Rows.Find(txt商品编号.Text);
+						if(dr==null) return;
 						spbh=txt商品编号.Text;
 						spmc=dr["商品名称"].ToString();
 						ggxh=dr["规格"].ToString();
@@ -673,6 +674,7 @@ namespace 会员管理系统
 						System.Data.DataTable dts=da.Tables["数量商品"];
 						dts.PrimaryKey=new System.Data.DataColumn[]{dts.Columns["商品编号"]};
 						System.Data.DataRow dr=dts.Rows.Find(txt商品编号.Text);
+						if(dr==null) return;
 						spbh=txt商品编号.Text;
 						spmc=dr["商品名称"].ToString();
 						ggxh=dr["规格"].ToString();
@@ -717,6 +719,7 @@ namespace 会员管理系统
 						System.Data.DataTable dts=da.Tables["数量商品"];
 						dts.PrimaryKey=new System.Data.DataColumn[]{dts.Columns["商品编号"]};
 						System.Data.DataRow dr=dts.Rows.Find(txt商品编号.Text);
+						if(dr==null) return;
 						spbh=txt商品编号.Text;
 						spmc=dr["商品名称"].ToString();
 						ggxh=dr["规格"].ToString();
@@ -761,6 +764,7 @@ namespace 会员管理系统
 						System.Data.DataTable dts=da.Tables["数量商品"];
 						dts.PrimaryKey=new System.Data.DataColumn[]{dts.Columns["商品编号"]};
 						System.Data.DataRow dr=dts.Rows.Find(txt商品编号.Text);
+						if(dr==null) return;
 						spbh=txt商品编号.Text;
 						spmc=dr["商品名称"].ToString();
 						ggxh=dr["规格"].ToString();
@@ -805,6 +809,7 @@ namespace 会员管理系统
 						System.Data.DataTable dts=da.Tables["数量商品"];
 						dts.PrimaryKey=new System.Data.DataColumn[]{dts.Columns["商品编号"]};
 						System.Data.DataRow dr=dts.Rows.Find(txt商品编号.Text);
+						if(dr==null) return;
 						spbh=txt商品编号.Text;
 						spmc=dr["商品名称"].ToString();
 						ggxh=dr["规格"].ToString();
