@@ -264,9 +264,8 @@ namespace 会员管理系统
             da.Clear();
 			adapter.Fill(da,"员工信息");
 			DataTable dt=da.Tables["员工信息"];
-			dt.PrimaryKey =new DataColumn[]{dt.Columns["姓名"]};//建索引
 			System.Data.DataRow dd;
-		    dd= dt.Rows.Find(this.comboBox1.Text);
+		    dd= dt.Rows[this.comboBox1.SelectedIndex];//按下拉列表顺序取对应记录
 			this.textBox1.Text=dd["员工编号"].ToString();
 			this.txtPassword.Focus();
 		}
