@@ -850,7 +850,7 @@ namespace 会员管理系统
 			}
 			//修改会员信息
 			string strSqlHYXX = " UPDATE 会员信息 SET ";
-			strSqlHYXX += "金额=@金额, 累计消费金额=@累计消费金额, 点数=@点数, 卡类型=@卡类型 ";
+			strSqlHYXX += "金额=金额-@消费金额, 累计消费金额=累计消费金额+@消费金额, 点数=点数+@点数, 卡类型=@卡类型 ";
 			strSqlHYXX += "WHERE 卡号=@卡号";
 
 			string strInsUsed = "INSERT INTO 会员支存(卡号,会员名,操作日期,支存金额,注释,操作人,赠送金额) VALUES (";
@@ -863,14 +863,14 @@ namespace 会员管理系统
 			myCmd.Parameters.AddWithValue("@操作日期", System.DateTime.Now.Date);
 			myCmd.Parameters.AddWithValue("@支存金额", -System.Convert.ToDecimal(this.txt消费金额.Text));
 			myCmd.Parameters.AddWithValue("@操作人", ID ?? "");
-			myCmd.Parameters.AddWithValue("@金额", dr1["金额"]);
-			myCmd.Parameters.AddWithValue("@累计消费金额", dr1["累计消费金额"]);
-			myCmd.Parameters.AddWithValue("@点数", dr1["点数"]);
+			myCmd.Parameters.AddWithValue("@消费金额", System.Convert.ToDecimal(this.txt消费金额.Text));
+			myCmd.Parameters.AddWithValue("@点数", j);
 			myCmd.Parameters.AddWithValue("@卡类型", strksdj);
 			conn.Open();
             System.Data.SqlClient.SqlTransaction tran;
 			tran = conn.BeginTransaction();
 			myCmd.Transaction = tran;
+			bool bOk = false;
 			try
 			{
 				myCmd.CommandText = strInsUsed;
@@ -878,6 +878,7 @@ namespace 会员管理系统
 				myCmd.CommandText = strSqlHYXX;
 				myCmd.ExecuteNonQuery();
 				tran.Commit();
+				bOk = true;
 				da1.Clear();
 				adapter1.Fill(da1, "会员支存");
 				dr1.BeginEdit();
@@ -902,24 +903,32 @@ namespace 会员管理系统
 				this.txt刷卡.Text = "";
 				this.txt刷卡.Focus();
 			}
-			catch
+			catch (Exception ex)
 			{
-				tran.Rollback();
+				if (!bOk)
+				{
+					tran.Rollback();
+					dr1.RejectChanges();
+					System.Windows.Forms.MessageBox.Show("储值卡消费失败：" + ex.Message, "错误提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+				}
 			}
 			finally
 			{
 				conn.Close();
 
-				string strLog;
-				strLog = "INSERT INTO 系统日志(时间,系统日志) VALUES (@时间, @系统日志) ";
-				System.Data.SqlClient.SqlCommand myCmd2 = new SqlCommand();
-				myCmd2.CommandText = strLog;
-				myCmd2.Parameters.AddWithValue("@时间", System.DateTime.Now.Date);
-				myCmd2.Parameters.AddWithValue("@系统日志", "储值卡消费。时间：" + System.DateTime.Now.ToLongDateString() + System.DateTime.Now.ToLongTimeString() + "。操作人员姓名： " + ID);
-				myCmd2.Connection = conn;
-				conn.Open();
-				myCmd2.ExecuteNonQuery();
-				conn.Close();
+				if (bOk)
+				{
+					string strLog;
+					strLog = "INSERT INTO 系统日志(时间,系统日志) VALUES (@时间, @系统日志) ";
+					System.Data.SqlClient.SqlCommand myCmd2 = new SqlCommand();
+					myCmd2.CommandText = strLog;
+					myCmd2.Parameters.AddWithValue("@时间", System.DateTime.Now.Date);
+					myCmd2.Parameters.AddWithValue("@系统日志", "储值卡消费。时间：" + System.DateTime.Now.ToLongDateString() + System.DateTime.Now.ToLongTimeString() + "。操作人员姓名： " + ID);
+					myCmd2.Connection = conn;
+					conn.Open();
+					myCmd2.ExecuteNonQuery();
+					conn.Close();
+				}
 			}
 		}
 	}
