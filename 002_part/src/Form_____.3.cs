@@ -31,6 +31,7 @@ namespace 会员管理系统
         public string password;
         public decimal knje;
         public decimal knje2;
+        private string kh2 = "";
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>
@@ -302,6 +303,7 @@ namespace 会员管理系统
                         {
                             find = true;
                             knje2 = Convert.ToDecimal(dr["金额"]);
+                            kh2 = txtkh2.Text;
                             hym2= dr["会员名"].ToString();
                             this.txtje.Text = knje.ToString("0.00");
                             this.txtje.Enabled = true;
@@ -364,7 +366,7 @@ namespace 会员管理系统
                 MessageBox.Show("转帐金额大于卡内金额！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 txtje.Focus();
             }
-            else if (txtkh2.Text == txtkh1.Text)
+            else if (kh2 == txtkh1.Text)
             {
                 MessageBox.Show("转出和转入不能是同一张会员卡！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 txtkh2.Focus();
@@ -380,7 +382,7 @@ namespace 会员管理系统
                 SqlCommand myCommand = conn.CreateCommand();
                 myCommand.Parameters.AddWithValue("@kh1", txtkh1.Text);
                 myCommand.Parameters.AddWithValue("@hym1", hym1);
-                myCommand.Parameters.AddWithValue("@kh2", txtkh2.Text);
+                myCommand.Parameters.AddWithValue("@kh2", kh2);
                 myCommand.Parameters.AddWithValue("@hym2", hym2);
                 myCommand.Parameters.AddWithValue("@rq", System.DateTime.Now.Date);
                 myCommand.Parameters.AddWithValue("@zcje", -Convert.ToDecimal(txtje.Text));
@@ -467,6 +469,7 @@ namespace 会员管理系统
                             password = dr["密码"].ToString();
                             hym1 = dr["会员名"].ToString();
                             knje = Convert.ToDecimal(dr["金额"]);
+                            txtkh1.Enabled = false;
                             txtkmm.Enabled = true;
                             txtkmm.Focus();
                             break;
