@@ -175,6 +175,20 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
+		public void ARechargeElsewhereAfterTheSwipeIsKeptByTheCardPayments()
+		{
+			Reset();
+			const string F = "Form储值卡消费", W = "Form储值卡取款";
+			Func<bool> recharge = () => { Db.Run("UPDATE 会员信息 SET 金额=金额+500 WHERE 卡号=@p0", Card); return true; };
+			App.Run(Steps(Open("menu储值卡消费"),
+				Enter(F, "txt刷卡", Card), Enter(F, "txtpassword", "123"), recharge, Enter(F, "txt消费金额", "100"), Click(F, "btn消费"), (Func<bool>)App.CloseMessage,
+				Click(F, "btnquit"),
+				Menu("menu储值卡取款"), Enter(W, "txt刷卡", Card), Enter(W, "txtpassword", "123"), recharge, Enter(W, "txt取款金额", "100"), Click(W, "btn取款"), (Func<bool>)App.CloseMessage, Answer("CancelClick"),
+				Quit(W)));
+			Assert.Equal(1800m, Balance(Card));
+		}
+
+		[Fact]
 		public void TransferMovesTheAmountWithBothLedgerRows()
 		{
 			Reset();

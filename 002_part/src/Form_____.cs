@@ -35,6 +35,7 @@ namespace 会员管理系统
 		public string mmsz;
 		public string password;
 		public string knje;
+		private string 已刷卡号;
 		private System.Windows.Forms.TextBox txt会员姓名;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;
@@ -671,6 +672,7 @@ namespace 会员管理系统
 						if(faying=="正常")
 						{
 							noyes=true;
+							已刷卡号=this.txt刷卡.Text;
 							password=rowa["密码"].ToString();
 							this.txt会员姓名.Text=rowa["会员名"].ToString();
 							this.txt卡状态.Text=rowa["状态"].ToString();
@@ -772,6 +774,12 @@ namespace 会员管理系统
 			else
 			{
 				string cck=this.txt刷卡.Text;
+				if(cck!=已刷卡号)
+				{
+					System.Windows.Forms.MessageBox.Show("卡号已更改，请重新刷卡！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					this.txt刷卡.Focus();
+					return;
+				}
 				decimal cy;
 				DataTable dt=da1.Tables["会员信息"];
 				dt.PrimaryKey=new DataColumn[]{dt.Columns["卡号"]};
@@ -809,16 +817,18 @@ namespace 会员管理系统
 					sqlCommand1.Parameters.AddWithValue("@赠送金额",0m);
 					rowa["金额"]=cy-System.Convert.ToDecimal(this.txt取款金额.Text);
 					string sql2;
-					sql2=" UPDATE 会员信息 SET 金额=@金额 WHERE 卡号=@卡号";
+					sql2=" UPDATE 会员信息 SET 金额=金额-@取款额 WHERE 卡号=@卡号";
 					// One command carries every parameter for both statements. The INSERT ignores
-					// @金额 and the UPDATE uses only @金额 and @卡号, so the parameters must be added
+					// @金额 and @取款额, and the UPDATE uses only @取款额 and @卡号, so the parameters must be added
 					// before either runs.
 					sqlCommand1.Parameters.AddWithValue("@金额",rowa["金额"]);
+					sqlCommand1.Parameters.AddWithValue("@取款额",System.Convert.ToDecimal(this.txt取款金额.Text));
 					conn.Open();
 					// The log row and the new balance are written in one transaction, so either
 					// both land or neither does.
 					System.Data.SqlClient.SqlTransaction ssa=conn.BeginTransaction();
 					sqlCommand1.Transaction=ssa;
+					bool committed=false;
 					try
 					{
 						sqlCommand1.CommandText=yuh;
@@ -826,6 +836,7 @@ namespace 会员管理系统
 						sqlCommand1.CommandText=sql2;
 						sqlCommand1.ExecuteNonQuery();
 						ssa.Commit();
+						committed=true;
 						da.Clear();
 						this.adapter.Fill(da,"会员支存");
 						rowa.BeginEdit();
@@ -958,30 +969,38 @@ namespace 会员管理系统
 					}
 					catch
 					{
-						ssa.Rollback();
+						if(!committed)
+						{
+							ssa.Rollback();
+							rowa["金额"]=cy;
+							System.Windows.Forms.MessageBox.Show("取款失败！","错误提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						}
 					}
 					finally
 					{
 						// The finally block runs after a commit, after a rollback and after the
-						// early return on a print failure. The system log entry is therefore
-						// written in every case once the transaction has started.
+						// early return on a print failure. The system log entry is written only
+						// once the transaction has committed.
 						conn.Close();
-						string tim;
-						string liu;
-						tim="INSERT INTO 系统日志(时间,系统日志) VALUES (@时间,@系统日志) ";
-						liu="储值卡取款。时间："+DateTime.Now.ToLongDateString();
-						liu=liu+DateTime.Now.ToLongTimeString();
-						liu=liu+"。操作人员姓名： "+ID;
-						SqlCommand sqlCommand106=new SqlCommand();
-						sqlCommand106.CommandText=tim;
-						// The 时间 column gets only the date. The full date and time are written
-						// into the log text.
-						sqlCommand106.Parameters.AddWithValue("@时间",DateTime.Now.Date);
-						sqlCommand106.Parameters.AddWithValue("@系统日志",liu);
-						sqlCommand106.Connection=conn;
-						conn.Open();
-						sqlCommand106.ExecuteNonQuery();
-						conn.Close();
+						if(committed)
+						{
+							string tim;
+							string liu;
+							tim="INSERT INTO 系统日志(时间,系统日志) VALUES (@时间,@系统日志) ";
+							liu="储值卡取款。时间："+DateTime.Now.ToLongDateString();
+							liu=liu+DateTime.Now.ToLongTimeString();
+							liu=liu+"。操作人员姓名： "+ID;
+							SqlCommand sqlCommand106=new SqlCommand();
+							sqlCommand106.CommandText=tim;
+							// The 时间 column gets only the date. The full date and time are written
+							// into the log text.
+							sqlCommand106.Parameters.AddWithValue("@时间",DateTime.Now.Date);
+							sqlCommand106.Parameters.AddWithValue("@系统日志",liu);
+							sqlCommand106.Connection=conn;
+							conn.Open();
+							sqlCommand106.ExecuteNonQuery();
+							conn.Close();
+						}
 					}
 
 				}
