@@ -653,7 +653,7 @@ namespace 会员管理系统
 						//将数据写打印机
 						PrintDirect.WritePrinter(hPrinter,rs,rs.Length,ref dwWritten);	
 						PrintDirect.WritePrinter(hPrinter,vbCrLf,vbCrLf.Length,ref dwWritten);
-                        PrintDirect.WritePrinter(hPrinter,http,http.Length,ref dwWritten);
+                        PrintDirect.WritePrinter(hPrinter,http,System.Text.Encoding.Default.GetBytes(http).Length,ref dwWritten);
 						PrintDirect.WritePrinter(hPrinter,vbCrLf,vbCrLf.Length,ref dwWritten);
 						PrintDirect.WritePrinter(hPrinter,rs0,rs0.Length,ref dwWritten);
 						PrintDirect.WritePrinter(hPrinter,vbCrLf,vbCrLf.Length,ref dwWritten);
@@ -897,11 +897,11 @@ namespace 会员管理系统
 						}
 						string rs32a="电  话:"+lxdh.ToString();
 						rs32a=jisuankg(rs32a,32);
-						PrintDirect.WritePrinter(hPrinter,rs32a,rs32a.Length,ref dwWritten);
+						PrintDirect.WritePrinter(hPrinter,rs32a,System.Text.Encoding.Default.GetBytes(rs32a).Length,ref dwWritten);
 						PrintDirect.WritePrinter(hPrinter,vbCrLf,vbCrLf.Length,ref dwWritten);
 						string rs32b="地  址:"+dzz.ToString();
 						rs32b=jisuankg(rs32b,32);
-						PrintDirect.WritePrinter(hPrinter,rs32b,rs32b.Length,ref dwWritten);
+						PrintDirect.WritePrinter(hPrinter,rs32b,System.Text.Encoding.Default.GetBytes(rs32b).Length,ref dwWritten);
 						PrintDirect.WritePrinter(hPrinter,vbCrLf,vbCrLf.Length,ref dwWritten);
 						string rs33="      欢迎光临";						
 						rs33=jisuankg(rs33,32);

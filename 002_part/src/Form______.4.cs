@@ -574,7 +574,7 @@ namespace 会员管理系统
 					}
 					ss1=ss2+this.gsmc+"单据";	//公司名称
 					ss1=jisuankg(ss1,32);
-					PrintDirect.WritePrinter( hPrinter, ss1, ss1.Length,ref pcWritten );
+					PrintDirect.WritePrinter( hPrinter, ss1, System.Text.Encoding.Default.GetBytes(ss1).Length,ref pcWritten );
 					PrintDirect.WritePrinter( hPrinter, sCR, sCR.Length,ref pcWritten );
 					PrintDirect.WritePrinter( hPrinter, 空格, 空格.Length,ref pcWritten );
 					PrintDirect.WritePrinter( hPrinter, sCR, sCR.Length,ref pcWritten );
@@ -737,12 +737,12 @@ namespace 会员管理系统
 					string ss3="";
 					ss3="电  话:"+联系电话.ToString();
 					ss3=jisuankg(ss3,32);
-					PrintDirect.WritePrinter( hPrinter, ss3, ss3.Length,ref pcWritten );
+					PrintDirect.WritePrinter( hPrinter, ss3, System.Text.Encoding.Default.GetBytes(ss3).Length,ref pcWritten );
 
 					string ss4="";
 					ss4="地  址:"+公司地址.ToString();
 					ss4=jisuankg(ss4,32);
-					PrintDirect.WritePrinter( hPrinter, ss4, ss4.Length,ref pcWritten );
+					PrintDirect.WritePrinter( hPrinter, ss4, System.Text.Encoding.Default.GetBytes(ss4).Length,ref pcWritten );
 
 					// The trailing blank lines advance the paper past the last printed line.
 					PrintDirect.WritePrinter( hPrinter, 空格, 空格.Length,ref pcWritten );

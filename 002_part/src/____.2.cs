@@ -680,7 +680,7 @@ namespace 会员管理系统
                         string a4 = gsmc + "单据"; int rr = 0; rr = (32 - a4.Length * 2) / 2; string s1 = "";
                         for (int i = 0; i < rr; i++) s1 = s1 + " "; a4 = s1 + gsmc + "单据";
                         a4 = jisuankg(a4, 32);
-                        PrintDirect.WritePrinter(ptrBegin, a4, a4.Length, ref WriteBytes);
+                        PrintDirect.WritePrinter(ptrBegin, a4, System.Text.Encoding.Default.GetBytes(a4).Length, ref WriteBytes);
                         PrintDirect.WritePrinter(ptrBegin, aaS, aaS.Length, ref WriteBytes);
                         PrintDirect.WritePrinter(ptrBegin, gs, gs.Length, ref WriteBytes);
                         PrintDirect.WritePrinter(ptrBegin, aaS, aaS.Length, ref WriteBytes);
@@ -953,11 +953,11 @@ namespace 会员管理系统
 
                         string a23 = "电  话:" + m2.ToString();
                         a23 = jisuankg(a23, 32);
-                        PrintDirect.WritePrinter(ptrBegin, a23, a23.Length, ref WriteBytes);
+                        PrintDirect.WritePrinter(ptrBegin, a23, System.Text.Encoding.Default.GetBytes(a23).Length, ref WriteBytes);
                         PrintDirect.WritePrinter(ptrBegin, aaS, aaS.Length, ref WriteBytes);
                         string a24 = "地  址:" + m1.ToString();
                         a24 = jisuankg(a24, 32);
-                        PrintDirect.WritePrinter(ptrBegin, a24, a24.Length, ref WriteBytes);
+                        PrintDirect.WritePrinter(ptrBegin, a24, System.Text.Encoding.Default.GetBytes(a24).Length, ref WriteBytes);
                         PrintDirect.WritePrinter(ptrBegin, aaS, aaS.Length, ref WriteBytes);
                         string a25 = "      欢迎光临";
                         a25 = jisuankg(a25, 32);
