@@ -371,7 +371,7 @@ namespace 会员管理系统
              this.dataGrid1.Select (hsd.Row);
 
              // Column 0 is 商品编号 because of the column order set in Load.
-             spbh=dataGrid1[this.dataGrid1.CurrentCell.RowNumber,0].ToString();;
+             spbh=dataGrid1[hsd.Row,0].ToString();;
          }
          return;
 		}
