@@ -555,7 +555,7 @@ namespace 会员管理系统
 				com品项类别.Items.AddRange(new object[]{myrow["商品类别名称"].ToString()});
 			}
 			conn.Close();
-			adapter2=new SqlDataAdapter("SELECT * FROM 数量商品 WHERE LEFT(商品编号,3)=@类别代码",conn);
+			adapter2=new SqlDataAdapter("SELECT * FROM 数量商品 WHERE LEFT(商品编号,3)=@类别代码 ORDER BY 商品编号",conn);
 			adapter2.SelectCommand.Parameters.Add("@类别代码",SqlDbType.VarChar,50,"类别代码");
 			adapter1=new SqlDataAdapter("SELECT 商品编号,商品类别,商品名称,规格,计量单位,钟长度,零售价,会员价,备注,是否库存,别名 FROM 数量商品 WHERE 商品分类='计时商品'",conn);
 			adapter1.TableMappings.AddRange(new DataTableMapping[]{new DataTableMapping("Table","数量商品",new DataColumnMapping[] {new DataColumnMapping("商品编号","商品编号"),new DataColumnMapping("商品名称","商品名称"),new DataColumnMapping("规格","规格"),new DataColumnMapping("计量单位","计量单位"),new DataColumnMapping("钟长度","钟长度"),new DataColumnMapping("零售价","零售价"),new DataColumnMapping("会员价","会员价"),new DataColumnMapping("是否库存","是否库存"),new DataColumnMapping("备注","备注")})});

@@ -589,7 +589,7 @@ namespace 会员管理系统
 
 			// Filled in btnsave_Click to list the products already numbered under one category
 			// code. The first three characters of 商品编号 are that code.
-			adapter2=new SqlDataAdapter("SELECT * FROM 数量商品 WHERE LEFT(商品编号,3)=@类别代码",conn);
+			adapter2=new SqlDataAdapter("SELECT * FROM 数量商品 WHERE LEFT(商品编号,3)=@类别代码 ORDER BY 商品编号",conn);
 			adapter2.SelectCommand.Parameters.Add(new SqlParameter ("@类别代码", SqlDbType.VarChar, 50,"类别代码"));
 			#endregion
 			#region 数量商品
