@@ -723,11 +723,11 @@ namespace 会员管理系统
 			//生成并打印报表：
 			会员管理系统.Form报表提成情况统计 f5 = new 会员管理系统.Form报表提成情况统计();
 			f5.conn = conn;
-			// The adapter is picked by the current radio choice. It carries whatever parameter
-			// values the last search in that mode set.
-			if (this.radioButton1.Checked)
+			// The adapter is picked by the mode of the last search, shown by the grid's table
+			// style. It carries whatever parameter values that search set.
+			if (dataGrid1.TableStyles.Contains(ts))
 				f5.adapter = adapter;
-			else if (this.radioButton2.Checked)
+			else
 				f5.adapter = adapter2;
 			// Only the dates go to the report. The chosen hours are not passed, though they stay
 			// inside the adapter's parameters.
