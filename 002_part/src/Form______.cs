@@ -773,6 +773,7 @@ namespace 会员管理系统
 			  {
                 txt卡内金额.Text=Dr["金额"].ToString();
                 txt消费金额.Enabled=true;
+                txt刷卡.Enabled=false;
 				}
 
               knje=Dr["金额"].ToString();
@@ -781,6 +782,7 @@ namespace 会员管理系统
 					txtpassword.Visible=true;
 					label.Visible=true;
 					label15.Visible=true;
+					txt刷卡.Enabled=false;
 					txtpassword.Focus();
 				}
       
@@ -1027,7 +1029,7 @@ namespace 会员管理系统
               s=dr["会员卡级"].ToString();
           }
           string b=" UPDATE 会员信息 SET ";
-          b+="金额=@金额, 累计消费金额=@累计消费金额, 点数=@点数, 卡类型=@卡类型";
+          b+="金额=金额-@卡支付, 累计消费金额=累计消费金额+@消费金额, 点数=点数+@点数, 卡类型=@卡类型";
           b+=" WHERE 卡号=@卡号";
           string a;
           a="INSERT INTO 会员支存(卡号,会员名,操作日期,支存金额,注释,操作人,赠送金额) VALUES (";
@@ -1055,9 +1057,9 @@ namespace 会员管理系统
             myCommand.ExecuteNonQuery();
             myCommand.Parameters.Clear();
             myCommand.CommandText=b;
-            myCommand.Parameters.AddWithValue("@金额",dataRow["金额"]);
-            myCommand.Parameters.AddWithValue("@累计消费金额",dataRow["累计消费金额"]);
-            myCommand.Parameters.AddWithValue("@点数",dataRow["点数"]);
+            myCommand.Parameters.AddWithValue("@卡支付",Convert.ToDecimal(txt卡支付.Text));
+            myCommand.Parameters.AddWithValue("@消费金额",Convert.ToDecimal(txt消费金额.Text));
+            myCommand.Parameters.AddWithValue("@点数",jifen);
             myCommand.Parameters.AddWithValue("@卡类型",s);
             myCommand.Parameters.AddWithValue("@卡号",txt刷卡.Text);
             myCommand.ExecuteNonQuery();
@@ -1093,8 +1095,10 @@ namespace 会员管理系统
           }
           catch
           {
-            // After a rollback the form fields stay as entered and no message is shown.
+            // After a rollback the form fields stay as entered and a message is shown.
             transaction.Rollback();
+            dataRow.RejectChanges();
+            MessageBox.Show("消费未能完成，请重试！","错误提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
           }
           finally
           {
