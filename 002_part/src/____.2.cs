@@ -1265,6 +1265,9 @@ namespace 会员管理系统
 
 
 
+                        PrintDirect.EndPagePrinter(ptrBegin);
+                        PrintDirect.EndDocPrinter(ptrBegin);
+                        PrintDirect.ClosePrinter(ptrBegin);
                         PrintDirect.OpenPrinter(fPrintDocument.PrinterSettings.PrinterName, ref ptrBegin, 0);
                         PrintDirect.StartDocPrinter(ptrBegin, 1, ref pDInfo);
                         PrintDirect.StartPagePrinter(ptrBegin);
