@@ -132,6 +132,18 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
+		public void TheReceiptNumberFollowsThisTillsLastOne()
+		{
+			Bill();
+			string today = DateTime.Now.ToString("yyyyMMdd"), number = null;
+			// today's receipts: one of this till (POS 0001), a later one of another till (0009)
+			foreach (string till in new[] { "00010001", "00090007" })
+				Db.Run("INSERT INTO 历史营业(前台编号,单号) VALUES (@p0,@p1)", Desk, today + till);
+			AtCheckout(() => { number = App.Get<Label>(co, "label8").Text; return true; });
+			Assert.Equal("流水号：" + today + "00010002", number);
+		}
+
+		[Fact]
 		public void CardAndCashPayTheBillWithChange()
 		{
 			Bill();

@@ -162,10 +162,11 @@ namespace 会员管理系统
 			adapter4.SelectCommand.Parameters[0].Value=this.qtbh;
 			SqlCommand cmdupdate4;
 			cmdupdate4=conn.CreateCommand();
-			cmdupdate4.CommandText="Update 营业 SET 单价=@单价,小计=@小计,提成金额=@提成金额";
+			cmdupdate4.CommandText="Update 营业 SET 单价=@单价,小计=@小计,提成金额=@提成金额 WHERE id=@id";
 			cmdupdate4.Parameters.Add(new SqlParameter("@单价",SqlDbType.Float,9,"单价"));
 			cmdupdate4.Parameters.Add(new SqlParameter("@小计",SqlDbType.Float,9,"小计"));
 			cmdupdate4.Parameters.Add(new SqlParameter("@提成金额",SqlDbType.Float,9,"提成金额"));
+			cmdupdate4.Parameters.Add(new SqlParameter("@id",SqlDbType.Int,4,"id"));
 			adapter4.UpdateCommand=cmdupdate4;
 			conn.Open();
 			da4.Clear();
@@ -174,14 +175,14 @@ namespace 会员管理系统
 
 			this.dataGrid1.DataSource=this.da4.Tables["营业"];
 
-			adapter5=new SqlDataAdapter("SELECT * FROM 历史营业 WHERE  SUBSTRING(单号,1,8)=@单号 ORDER BY 单号",conn);
+			adapter5=new SqlDataAdapter("SELECT * FROM 历史营业 WHERE  单号 LIKE @单号 ORDER BY 单号",conn);
 			adapter5.SelectCommand.Parameters.Add(new SqlParameter("@单号",SqlDbType.NVarChar,18,"单号"));
 			string ls1="";
 			string ls2="";
 			string ls3="";
 			int icount=0;
-			// Matches every receipt whose first eight characters are today's date.
-			adapter5.SelectCommand.Parameters[0].Value=DateTime.Now.ToString("yyyyMMdd");
+			// Matches every receipt that starts with today's date followed by this till's number.
+			adapter5.SelectCommand.Parameters[0].Value=DateTime.Now.ToString("yyyyMMdd")+this.POSbh+"%";
 			this.da5.Clear();
 			this.adapter5.Fill(this.da5,"历史营业");
 			DataTable table1=this.da5.Tables["历史营业"];
