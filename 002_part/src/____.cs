@@ -528,8 +528,8 @@ namespace 会员管理系统
 			conn.Close();
 			dataGrid1.CaptionText="客户总数："+count+"个";
 			//绑定控件
-			DataBinding();
 			com记帐权.Text = "有";
+			DataBinding();
 		}
 
 		private void DataBinding()
@@ -602,7 +602,7 @@ namespace 会员管理系统
 			txt单位性质.Text = ""; 
 			txt地址.Text = ""; 
 			txt联系电话.Text = ""; 
-			com记帐权.Text="是"; 
+			com记帐权.Text="有"; 
 			txt客户编号.Focus();
 		}
 
