@@ -1129,6 +1129,7 @@ namespace 会员管理系统
             // Display values only. The INSERT writes '0.00' and '否' itself and takes 制单人 from ID,
             // not from these boxes.
             this.txt退货单位.Text = "";
+            this.dateTimePicker1.Value = System.DateTime.Now;
             this.txt合计金额.Text = "0.00";
             this.txt制单人.Text = ID;
             this.txt是否出库.Text = "否";

@@ -1096,6 +1096,7 @@ namespace 会员管理系统
 
 				txt单据编号.Text="";
 				comboBox1.Text="";
+				dateTimePicker1.Value=System.DateTime.Now;
 				// A new slip shows a total of 0.00, the current ID as 制单人, and 否 for not yet
 				// effective. Its number is assigned on save.
 				txt合计金额.Text="0.00";

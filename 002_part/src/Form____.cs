@@ -1089,6 +1089,7 @@ namespace 会员管理系统
 			this.txt备注.DataBindings.Clear();
 			this.txt单据编号.Text="";
 			this.comboBox1.Text="";
+			this.dateTimePicker1.Value=System.DateTime.Now;
 			// These defaults are for display only. The INSERT writes '0.00' and '否' itself.
 			this.txt合计金额.Text="0.00";
 			this.txt制单人.Text=this.ID;

@@ -1110,6 +1110,7 @@ namespace 会员管理系统
 
 			this.txt单据编号.Text="";
 			this.txt领用人.Text="";
+			this.dateTimePicker1.Value=System.DateTime.Now;
 			this.txt合计金额.Text="0.00";
 			this.txt制单人.Text=this.ID;
 			this.txt是否生效.Text="否";
