@@ -373,10 +373,10 @@ namespace 会员管理系统
 
         private void Form退单情况统计_Resize(object sender, System.EventArgs e)
         {
-            this.groupBox1.Left=this.Left+35;
+            this.groupBox1.Left=35;
             this.groupBox1.Top=30;
             this.groupBox1.Width=this.Width-70;
-            this.dataGrid1.Left=this.Left+35;
+            this.dataGrid1.Left=35;
             this.dataGrid1.Top=this.groupBox1.Bottom+15;
             this.dataGrid1.Width = this.Width-70;
             this.dataGrid1.Height=this.Height-this.groupBox1.Height-150;

@@ -487,10 +487,10 @@ namespace 会员管理系统
 
 		private void Form营业情况统计_Resize(object sender, System.EventArgs e)
 		{
-			this.groupBox1.Left=this.Left+50;
+			this.groupBox1.Left=50;
 			this.groupBox1.Top=30;
 			this.groupBox1.Width=this.Width-100;
-			this.dataGrid1.Left=this.Left+50;
+			this.dataGrid1.Left=50;
 			this.dataGrid1.Top=this.groupBox1.Bottom+15;
 			this.dataGrid1.Width=this.Width-100;
 			// The 150 pixels leave room for the group box margin and the button row that is placed
