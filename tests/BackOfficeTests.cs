@@ -8,7 +8,7 @@ using Xunit;
 namespace 会员管理系统.Tests
 {
 	/// <summary>
-	/// J13-J15, J17-J19, J25-J27: the back-office forms, each opened from the main window's menu after logging in.
+	/// The back-office forms, each opened from the main window's menu after logging in.
 	/// </summary>
 	public class BackOfficeTests
 	{
@@ -93,7 +93,6 @@ namespace 会员管理系统.Tests
 			return () => !App.CloseMessage() && Count(check) == 1;
 		}
 
-		// J14
 		[Fact]
 		public void EmployeeAddModifyDelete()
 		{
@@ -153,7 +152,6 @@ namespace 会员管理系统.Tests
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 员工信息 WHERE 员工编号 IN ('0902','0903','')"));
 		}
 
-		// J15
 		[Fact]
 		public void CustomerAddModifyDelete()
 		{
@@ -233,7 +231,6 @@ namespace 会员管理系统.Tests
 			found = sh > 0 ? fo : 0; browsed = br; modified = mo; left = le;
 		}
 
-		// J17
 		[Fact]
 		public void QuantityGoodAddFindBrowseModifyDelete()
 		{
@@ -250,7 +247,6 @@ namespace 会员管理系统.Tests
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品编号='1010001'"));
 		}
 
-		// J18
 		[Fact]
 		public void TimedGoodAddFindBrowseModifyDelete()
 		{
@@ -295,7 +291,6 @@ namespace 会员管理系统.Tests
 			Assert.Equal(0, Count("SELECT COUNT(*) FROM 数量商品 WHERE 商品名称=''"));
 		}
 
-		// J19
 		[Fact]
 		public void GoodTakenOutOfDiscounts()
 		{
@@ -318,7 +313,6 @@ namespace 会员管理系统.Tests
 			Db.Run("DELETE FROM 数量商品 WHERE 商品编号 IN ('1019901','1019902')");
 		}
 
-		// J25
 		[Fact]
 		public void ExpenseAddListModifyDelete()
 		{
@@ -348,7 +342,6 @@ namespace 会员管理系统.Tests
 			Db.Run("DELETE FROM m_out WHERE ccr LIKE '测试%'");
 		}
 
-		// J26
 		[Fact]
 		public void ExpensesOlderThanADateAreDeleted()
 		{
@@ -366,7 +359,6 @@ namespace 会员管理系统.Tests
 			Db.Run("DELETE FROM m_out WHERE ccr LIKE '测试%'");
 		}
 
-		// J13, J27
 		[Fact]
 		public void BirthdayReminderAndStockAlarmAtStart()
 		{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace 会员管理系统.Tests
 {
-	/// <summary>J10 储值卡消费 (and 会员现金消费), J11 储值卡取款 with its printout, J12 会员卡转帐: from the main window's menu.</summary>
+	/// <summary>储值卡消费 (and 会员现金消费), 储值卡取款 with its printout, 会员卡转帐: from the main window's menu.</summary>
 	public class CardTests
 	{
 		const string Card = "80000001", Card2 = "80000003";

@@ -7,7 +7,7 @@ using Xunit;
 namespace 会员管理系统.Tests
 {
 	/// <summary>
-	/// J6 checkout, through Form前台结帐 as the front desk opens it, and J7 reprinting a bill from Form历史结帐单据.
+	/// Checkout, through Form前台结帐 as the front desk opens it, and reprinting a bill from Form历史结帐单据.
 	/// The bill on desk 03 is 洗发水 2×35 + 护发素 1×28.5 = 98.50.
 	/// </summary>
 	public class CheckoutTests
@@ -229,7 +229,7 @@ namespace 会员管理系统.Tests
 			Assert.Contains("现金:100.00", text);
 		}
 
-		// J7: a two-line bill paid 48.50 cash (net of change) and 50.00 by card, found by its date and reprinted.
+		// A two-line bill paid 48.50 cash (net of change) and 50.00 by card, found by its date and reprinted.
 		[Fact]
 		public void HistoryFindsABillAndReprintsItsFigures()
 		{

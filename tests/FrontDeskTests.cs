@@ -6,8 +6,8 @@ using Xunit;
 namespace 会员管理系统.Tests
 {
 	/// <summary>
-	/// J4 front desk and refunds (Form前台营业), J5 adding an order (Form加单, Form点客), J8 desk bookings (Form预订,
-	/// Form预订信息), J9 technician appointments (Form预约, Form预约信息) with Form加单's warning; then the rules they rest on.
+	/// Front desk and refunds (Form前台营业), adding an order (Form加单, Form点客), desk bookings (Form预订,
+	/// Form预订信息), technician appointments (Form预约, Form预约信息) with Form加单's warning; then the rules they rest on.
 	/// Goods: 9000001 洗发水 30 (member 25), 9000002 护发素 40 (member 35); technician 0001 (seed, 提成系数 10).
 	/// </summary>
 	public class FrontDeskTests
@@ -134,7 +134,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J4FrontDeskShowsTheBillAndRefundsALine()
+		public void FrontDeskShowsTheBillAndRefundsALine()
 		{
 			Reset();
 			Line("01", "9000001", "洗发水", 30m, 1m);
@@ -157,7 +157,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J5AddOrderOfTwoGoodsPutsThemOnTheBillAndTheDeskInUse()
+		public void AddOrderOfTwoGoodsPutsThemOnTheBillAndTheDeskInUse()
 		{
 			Reset();
 			string shown = null;
@@ -180,7 +180,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J8BookingIsAddedModifiedAndListed()
+		public void BookingIsAddedModifiedAndListed()
 		{
 			Reset();
 			Form bk = null;
@@ -221,7 +221,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J9AppointmentIsListedAndAnOrderForThatTechnicianWarns()
+		public void AppointmentIsListedAndAnOrderForThatTechnicianWarns()
 		{
 			Reset();
 			Form yy = null;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace 会员管理系统.Tests
 {
-	/// <summary>J1 log in, J2 main window, J3 exit: through Main, the login form and Formclose.</summary>
+	/// <summary>Log in, main window, exit: through Main, the login form and Formclose.</summary>
 	public class StartTests
 	{
 		static int WrongLogs()

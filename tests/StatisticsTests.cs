@@ -9,7 +9,7 @@ using Xunit;
 namespace 会员管理系统.Tests
 {
 	/// <summary>
-	/// J28 business, J29 commission, J30 refund statistics and J16 customer charge accounts, each opened from the main
+	/// Business, commission, refund statistics and customer charge accounts, each opened from the main
 	/// window's 统计 menu, with its report. The bills are rows shaped as the checkout and the front desk write them, on a
 	/// day of their own (D) so that other tests' bills of today don't count.
 	/// </summary>

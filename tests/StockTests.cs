@@ -9,7 +9,7 @@ using DataTable = sysdata::System.Data.DataTable;
 namespace 会员管理系统.Tests
 {
 	/// <summary>
-	/// J20..J24, the stock slips, through the forms the main window's 库存 menu opens: purchase (Form进货), return to the
+	/// The stock slips, through the forms the main window's 库存 menu opens: purchase (Form进货), return to the
 	/// supplier (Form退货), department requisition and return (Form部门领取, Form部门退还, browsed in Form部门退还信息浏览) and
 	/// consumables (Form易耗品领用), each with Form商品选择 for its lines and its slip report. Goods S01 洗发水, S02 护发素.
 	/// </summary>
@@ -158,7 +158,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J20PurchaseOfTwoGoodsRaisesStockAndSetsCostPrice()
+		public void PurchaseOfTwoGoodsRaisesStockAndSetsCostPrice()
 		{
 			var k = Kinds["进货"];
 			Reset(0, 5, 0);
@@ -178,7 +178,7 @@ namespace 会员管理系统.Tests
 		[Theory]
 		[InlineData("5", 15, 9.3333)]    // (200-60)/(20-5)
 		[InlineData("20", 0, 0)]
-		public void J21ReturnToSupplierLowersStockAndPrints(string qty, decimal stock, decimal cost)
+		public void ReturnToSupplierLowersStockAndPrints(string qty, decimal stock, decimal cost)
 		{
 			var k = Kinds["退货"];
 			Reset(20, 0, 0);
@@ -194,7 +194,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J22RequisitionMovesStockToTheDepartmentAndPrints()
+		public void RequisitionMovesStockToTheDepartmentAndPrints()
 		{
 			var k = Kinds["领取"];
 			Reset(20, 0, 0);
@@ -206,7 +206,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J23DepartmentReturnMovesStockBackPrintsAndIsBrowsedAndCancelled()
+		public void DepartmentReturnMovesStockBackPrintsAndIsBrowsedAndCancelled()
 		{
 			var k = Kinds["退还"];
 			Reset(16, 0, 4);
@@ -240,7 +240,7 @@ namespace 会员管理系统.Tests
 		}
 
 		[Fact]
-		public void J24ConsumablesSlipLowersStockAndPrints()
+		public void ConsumablesSlipLowersStockAndPrints()
 		{
 			var k = Kinds["易耗品"];
 			Reset(0, 10, 0);
