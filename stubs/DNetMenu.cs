@@ -1,5 +1,5 @@
 // Stand-in for YuanFeiSoftware.YuanFeiXPControls.DNetMenu, a component that gives the form's
-// menus an XP look (Form预约 05.cs, Form预订 Form__.3.cs, Form商品折扣设置 Form______.5.cs). It
+// menus an XP look (Form预约, Form预订, Form商品折扣设置). It
 // keeps the colours, the menu icons and the side-bar settings the forms give it; the menus stay
 // plain WinForms menus and work as before. It stays hidden: the forms place it as a 32x32 box
 // over their other controls, and it has nothing of its own to show.

@@ -1,5 +1,5 @@
 // Stand-in for TD.SandBar (the SandBar toolbar library): the ToolBar, its ButtonItems and the
-// ButtonClick event that Form预约 (05.cs) and Form预订 (Form__.3.cs) use. The toolbar draws its
+// ButtonClick event that Form预约 and Form预订 use. The toolbar draws its
 // buttons (icon and text, a separator before each item that begins a group) and raises
 // ButtonClick with the button that was clicked.
 namespace TD.SandBar

@@ -1,5 +1,5 @@
 /* Stand-in for winspool.drv (Windows print spooler), the raw calls of the nested PrintDirect
- * classes (Form9.cs, Form______.4.cs, Form_____.cs) that send a receipt to the ticket printer
+ * classes (Form前台结帐, Form历史结帐单据, Form储值卡取款) that send a receipt to the ticket printer
  * when POS.打印机 is 'a'. Each document goes to its own file, named by the time it started,
  * in the folder named by HY_RAW_PRINTER_DIR (default ~/RawPrinter); the file holds the bytes
  * WritePrinter is given. Built by gcc from 会员管理系统.csproj, mapped by App.config's dllmap.
