@@ -2,7 +2,7 @@
 # Stands in for the SQL Server instance and the Access file slhy_config.mdb: starts a MariaDB
 # (Debian's mariadbd) on 127.0.0.1:${HY_DB_PORT:-3307} with its data in <repo>/.db, and on a new
 # data folder creates the user ${HY_DB_USER:-hy}, the databases slhy, slhy_config and master, and
-# loads 002_part/schema.sql + seed.sql (slhy) and 002_part/config.sql (slhy_config).
+# loads 会员管理系统/schema.sql + seed.sql (slhy) and 会员管理系统/config.sql (slhy_config).
 # Also starts the printer stand-in (stubs/start-printer.sh).
 # Does nothing when a server already answers on that port. Returns once the server answers.
 set -e
@@ -59,8 +59,8 @@ CREATE DATABASE slhy_config CHARACTER SET utf8mb4;
 CREATE DATABASE master CHARACTER SET utf8mb4;
 EOF
 	for f in schema.sql seed.sql; do
-		if [ -f "$repo/002_part/$f" ]; then $root slhy <"$repo/002_part/$f"; fi
+		if [ -f "$repo/会员管理系统/$f" ]; then $root slhy <"$repo/会员管理系统/$f"; fi
 	done
-	if [ -f "$repo/002_part/config.sql" ]; then $root slhy_config <"$repo/002_part/config.sql"; fi
+	if [ -f "$repo/会员管理系统/config.sql" ]; then $root slhy_config <"$repo/会员管理系统/config.sql"; fi
 	touch "$db/initialized"
 fi
