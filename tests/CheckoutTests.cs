@@ -143,6 +143,39 @@ namespace 会员管理系统.Tests
 			Assert.Equal("流水号：" + today + "00010002", number);
 		}
 
+		/// <summary>
+		/// Commission by the goods' ratios (提成 c): 洗发水 (10%) is paid by the count card 80000002 (300 over 10 uses) and
+		/// 护发素 (20%) in cash; the redeemed line earns one use's worth, 30, at its own good's ratio.
+		/// </summary>
+		[Fact]
+		public void TheCountCardsLineEarnsCommissionAtItsOwnGoodsRatio()
+		{
+			Bill();
+			Db.Run("UPDATE 营业 SET 数量=1,小计=35,会员小计=35,消费金额=35 WHERE 前台编号=@p0 AND 商品编号='10101'", Desk);
+			Db.Run("DELETE FROM 数量商品 WHERE 商品编号 IN ('10101','10102')");
+			Db.Run("INSERT INTO 数量商品(商品编号,商品名称,技师比例) VALUES ('10101','洗发水',10),('10102','护发素',20)");
+			Db.Run("UPDATE 会员信息 SET 状态='正常',密码='123',剩余次数=10,对应金额=300 WHERE 卡号='80000002'");
+			Db.Run("UPDATE 其它设置 SET 提成='c'");
+			try
+			{
+				AtCheckout(
+					App.Do(() => App.Key(co, Keys.F2)),
+					Dialog("Form计次卡消费", "btnok", "txt卡号", "80000002", "txtpassword", "123"),
+					() => App.Open("Form计次卡消费") == null,
+					Tick("checkBox4"), Dialog("Form结帐现金付款", "btnok", "txt付款金额", "28.50"),
+					() => App.Open("Form结帐现金付款") == null,
+					End(), Receipt);
+			}
+			finally
+			{
+				Db.Run("UPDATE 其它设置 SET 提成='b'");
+				Db.Run("DELETE FROM 数量商品 WHERE 商品编号 IN ('10101','10102')");
+			}
+			AssertCheckedOut(2);
+			Assert.Equal(3m, Convert.ToDecimal(Db.Scalar("SELECT 提成金额 FROM 历史营业 WHERE 前台编号=@p0 AND 商品编号='10101'", Desk)));
+			Assert.Equal(9, Convert.ToInt32(Db.Scalar("SELECT 剩余次数 FROM 会员信息 WHERE 卡号='80000002'")));
+		}
+
 		[Fact]
 		public void CardAndCashPayTheBillWithChange()
 		{

@@ -289,5 +289,44 @@ namespace 会员管理系统.Tests
 			Assert.Equal(20m, Stock("S02"));
 			Assert.Equal("否,是", Db.Scalar("SELECT GROUP_CONCAT(" + k.Flag + " ORDER BY 单据编号) FROM " + k.Table));
 		}
+
+		/// <summary>
+		/// The form reopened, 增加 then 放弃 shows the saved slip, not clicked in the list: confirming it moves its own
+		/// line and locks its line buttons, and its report lists that line.
+		/// </summary>
+		[Theory]
+		[InlineData("退货", "Form报表退货单据")]
+		[InlineData("领取", "Form报表领取单据")]
+		[InlineData("退还", "Form报表退还单据")]
+		[InlineData("易耗品", "Form报表易耗品单据")]
+		public void TheSlipShownAfterACancelledAddIsConfirmedAndPrintedWithItsLine(string kind, string report)
+		{
+			var k = Kinds[kind];
+			Reset(20, 20, 4);
+			bool locked = false;
+			Run(k, Steps(NewSlip(k), Line("S01", "10", "3"), new Func<bool>[] {
+				Click("btnquit"),
+				App.Menu(k.Menu),
+				() => (f = App.Open(k.Form)) != null,
+				Click("btnadd"), Click("btncancel"),
+			}, Confirm(k), new Func<bool>[] {
+				App.Do(() => locked = new[] { "btnadd1", "btnmod1", "btndel1" }.All(b => !App.Get<Button>(f, b).Enabled)),
+			}, Print(report)));
+			Assert.Equal(20m + 3 * k.Stock, Stock("S01"));
+			Assert.Equal(4m + 3 * k.Dept, Stock("S01", "美发部"));
+			Assert.True(locked);
+			AssertReport(k, "S01", 3);
+		}
+
+		/// <summary>A department typed into 部门退还's list, which no stock column matches, is not taken.</summary>
+		[Fact]
+		public void DepartmentReturnTakesOnlyAListedDepartment()
+		{
+			var k = Kinds["退还"];
+			Reset(20, 20, 4);
+			Run(k, Click("btnadd"), App.Do(() => { App.Get<ComboBox>(f, "comboBox1").Text = "财务部"; App.Click(f, "btnsave"); }), App.Ok);
+			Assert.Equal(new[] { "请选择部门！" }, App.Messages);
+			Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM 退还")));
+		}
 	}
 }

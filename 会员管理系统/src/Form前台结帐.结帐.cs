@@ -517,8 +517,10 @@ namespace 会员管理系统
 					{
 						SqlCommand cmc=conn.CreateCommand();
 						string sql="UPDATE 营业 SET ";
-						// jstcbl and zltcbl still hold the ratios of the last line processed in
-						// the loop above.
+						// The ratios of the redeemed item, from the 数量商品 rows the loop above loaded.
+						DataRow drj=da1.Tables["数量商品"].Rows.Find(dypxbh);
+						jstcbl=System.Convert.ToInt32(drj["技师比例"]);
+						zltcbl=System.Convert.ToInt32(drj["助理比例"]);
 						sql+=" 提成金额='"+cjine*jstcbl/100+"', 助理提成金额='"+cjine*zltcbl/100+"'"+"WHERE id='"+jckid+"'";
 						cmc.CommandText=sql;
 						cmc.ExecuteNonQuery();	

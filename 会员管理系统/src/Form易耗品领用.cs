@@ -1507,8 +1507,8 @@ namespace 会员管理系统
 				cmdUpdate.ExecuteNonQuery();
 				this.conn.Close();
 
-				// Reloads the lines using whatever 单据编号 adapter3's parameter last received.
-				// listView1_Click sets it when a slip is selected.
+				// Reloads the lines of the slip shown, which the updates above marked.
+				this.adapter3.SelectCommand.Parameters[0].Value=this.txt单据编号.Text;
 				this.da3.Clear();
 				this.adapter3.Fill(da3, "易耗品明细");
 				System.Data.DataTable dt=da3.Tables["易耗品明细"];
@@ -1528,6 +1528,10 @@ namespace 会员管理系统
                 this.adapter.Fill(da, "易耗品");
 				myBind.Position = nowPosition;
 				this.View1();
+				//已生效的单据不能再改明细
+				this.btnadd1.Enabled=false;
+				this.btnmod1.Enabled=false;
+				this.btndel1.Enabled=false;
 				}
 			}
 		}
@@ -2152,6 +2156,7 @@ namespace 会员管理系统
 
 				Form报表易耗品单据 f=new Form报表易耗品单据();
 				f.conn=this.conn;
+				this.adapter3.SelectCommand.Parameters[0].Value=this.txt单据编号.Text;
 				f.adapter=this.adapter3;
 				f.djbh=this.txt单据编号.Text;
 				f.gsmc=gsmc;

@@ -1560,9 +1560,9 @@ namespace 会员管理系统
                 conn.Open();
                 comm1.ExecuteNonQuery();
                 conn.Close();
-                // Reloads the detail rows that the loop walks. adapter3 still carries the slip
-                // number set by the last slip selection or detail save, so the lines posted are
-                // those of that slip.
+                // Reloads the detail rows that the loop walks: the lines of the slip shown, which
+                // the updates above marked.
+                adapter3.SelectCommand.Parameters[0].Value = this.txt单据编号.Text;
                 this.da3.Clear();
                 this.adapter3.Fill(da3, "退货明细");
                 DataTable dt = da3.Tables["退货明细"];
@@ -1636,6 +1636,10 @@ namespace 会员管理系统
                 adapter.Fill(da, "退货");
                 myBind.Position = nowPosition;
                 this.View1();
+                //已出库的单据不能再改明细
+                btnadd1.Enabled = false;
+                btnmod1.Enabled = false;
+                btndel1.Enabled = false;
                 //写系统日志代码
                 string sql1 = "INSERT INTO 系统日志(时间,系统日志) VALUES (@时间, @系统日志)";
                 string rz1 = "退货单据出库。时间：";
@@ -1705,8 +1709,8 @@ namespace 会员管理系统
                     }
                     myBind.Position = myBind.Position + 1;
                 }
-                // From here on, adapter3 is tied to the selected slip. Post, detail refreshes and
-                // the report all reuse this parameter value.
+                // From here on, adapter3 is tied to the selected slip. Detail refreshes reuse this
+                // parameter value.
                 adapter3.SelectCommand.Parameters[0].Value = this.txt单据编号.Text;
                 da3.Clear();
                 adapter3.Fill(da3, "退货明细");
@@ -2392,10 +2396,10 @@ namespace 会员管理系统
             sqlcomm1.ExecuteNonQuery();
             conn.Close();
             // The log row is written before the report opens, so a print is logged even if the
-            // report dialog is closed without printing. The report gets adapter3, which is already
-            // set to this slip.
+            // report dialog is closed without printing. The report gets adapter3, set to this slip.
             Form报表退货单据 dlg = new Form报表退货单据();
             dlg.conn = conn;
+            adapter3.SelectCommand.Parameters[0].Value = txt单据编号.Text;
             dlg.adapter = adapter3;
             dlg.djbh = txt单据编号.Text;
             dlg.gsmc = gsmc;    //公司名称

@@ -631,6 +631,7 @@ namespace 会员管理系统
 			// 
 			this.comboBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.comboBox1.BackColor = System.Drawing.Color.White;
+			this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBox1.Enabled = false;
 			this.comboBox1.Location = new System.Drawing.Point(584, 73);
 			this.comboBox1.Name = "comboBox1";
@@ -1493,10 +1494,9 @@ namespace 会员管理系统
 					mycmd3.ExecuteNonQuery();
 					conn.Close();
 
+					// This Fill loads the lines of the slip shown, which the updates above marked.
+					adapter3.SelectCommand.Parameters[0].Value=txt单据编号.Text;
 					da3.Clear();
-					// This Fill reuses the 单据编号 last put into adapter3's parameter by
-					// listView1_Click or a line save or delete. So it loads the lines of the slip
-					// chosen there.
 					adapter3.Fill(da3,"退还明细");
 					System.Data.DataTable myTable=da3.Tables["退还明细"];
 					foreach (System.Data.DataRow myrow in myTable.Rows)
@@ -1514,6 +1514,10 @@ namespace 会员管理系统
 					adapter.Fill(da,"退还");
 					myBind.Position = nowPosition;
 					View1();
+					//已生效的单据不能再改明细
+					btnadd1.Enabled=false;
+					btnmod1.Enabled=false;
+					btndel1.Enabled=false;
 					string sqlstr4="INSERT INTO 系统日志(时间,系统日志) VALUES (@时间,@系统日志)";
 					System.Data.SqlClient.SqlCommand mycmd4=new System.Data.SqlClient.SqlCommand();
 					mycmd4.CommandText=sqlstr4;
@@ -2225,6 +2229,7 @@ namespace 会员管理系统
 
 				Form报表退还单据 myform=new Form报表退还单据();
 				myform.conn=conn;
+				adapter3.SelectCommand.Parameters[0].Value=txt单据编号.Text;
 				myform.adapter=adapter3;
 				myform.djbh=txt单据编号.Text;
 				myform.ShowDialog();

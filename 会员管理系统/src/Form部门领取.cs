@@ -1503,6 +1503,7 @@ namespace 会员管理系统
 				cmd1.ExecuteNonQuery();
 				conn.Close();
 				//更新库存
+				adapter3.SelectCommand.Parameters[0].Value=this.txt单据编号.Text;
 				da3.Clear();
 				adapter3.Fill(da3,"领取明细");
 				DataTable dt4=da3.Tables["领取明细"];
@@ -1524,6 +1525,10 @@ namespace 会员管理系统
 				adapter.Fill(da,"领取");
 				myBind.Position=nowPosition;
 				View1();
+				//已生效的单据不能再改明细
+				this.btnadd1.Enabled=false;
+				this.btnmod1.Enabled=false;
+				this.btndel1.Enabled=false;
 			}
 		}
 
@@ -2178,8 +2183,9 @@ namespace 会员管理系统
 			//进行报表预览
 			Form报表领取单据 f=new Form报表领取单据();
 			f.conn=this.conn;
-			// The report receives adapter3 and the slip number. A slip with no lines does not
-			// reach this point.
+			// The report receives adapter3, set to this slip, and the slip number. A slip with no
+			// lines does not reach this point.
+			this.adapter3.SelectCommand.Parameters[0].Value=this.txt单据编号.Text;
 			f.adapter=this.adapter3;
 			f.djbh=this.txt单据编号.Text;
 			f.gsmc=gsmc;
